@@ -1,0 +1,9 @@
+namespace CYNONIA.Controller.Upload
+{
+    public class MIMEList
+    {
+        public MIMEList()
+        {
+        }
+    }
+}
