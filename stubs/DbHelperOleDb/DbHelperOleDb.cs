@@ -24,7 +24,7 @@ namespace Maticsoft.DBUtility
             {
                 foreach (IDataParameter parm in cmdParms)
                 {
-                    cmd.Parameters.Add(new SqliteParameter(parm.ParameterName, parm.Value ?? DBNull.Value));
+                    cmd.Parameters.Add(parm);
                 }
             }
             conn.Open();

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
 using System.Reflection;
 using System.Text;
 using Maticsoft.DBUtility;//Please add references
+using Mono.Data.Sqlite;
 
 namespace CYNONIA.BLL
 {
@@ -53,12 +53,12 @@ namespace CYNONIA.BLL
         public bool Add(T model)
         {
             StringBuilder cols = new StringBuilder(), vals = new StringBuilder();
-            List<OleDbParameter> parameters = new List<OleDbParameter>();
+            List<SqliteParameter> parameters = new List<SqliteParameter>();
             foreach (PropertyInfo p in Fields())
             {
                 cols.Append(cols.Length == 0 ? "" : ",").Append("[" + p.Name + "]");
                 vals.Append(vals.Length == 0 ? "" : ",").Append("@" + p.Name);
-                parameters.Add(new OleDbParameter("@" + p.Name, p.GetValue(model, null) ?? DBNull.Value));
+                parameters.Add(new SqliteParameter("@" + p.Name, p.GetValue(model, null) ?? DBNull.Value));
             }
             return DbHelperOleDb.ExecuteSql("insert into [" + TableName + "](" + cols + ") values (" + vals + ")", parameters.ToArray()) > 0;
         }
@@ -69,13 +69,13 @@ namespace CYNONIA.BLL
         public bool Update(T model)
         {
             StringBuilder sets = new StringBuilder();
-            List<OleDbParameter> parameters = new List<OleDbParameter>();
+            List<SqliteParameter> parameters = new List<SqliteParameter>();
             foreach (PropertyInfo p in Fields())
             {
                 sets.Append(sets.Length == 0 ? "" : ",").Append("[" + p.Name + "]=@" + p.Name);
-                parameters.Add(new OleDbParameter("@" + p.Name, p.GetValue(model, null) ?? DBNull.Value));
+                parameters.Add(new SqliteParameter("@" + p.Name, p.GetValue(model, null) ?? DBNull.Value));
             }
-            parameters.Add(new OleDbParameter("@Id", typeof(T).GetProperty("id").GetValue(model, null)));
+            parameters.Add(new SqliteParameter("@Id", typeof(T).GetProperty("id").GetValue(model, null)));
             return DbHelperOleDb.ExecuteSql("update [" + TableName + "] set " + sets + " where [Id]=@Id", parameters.ToArray()) > 0;
         }
 
@@ -84,7 +84,7 @@ namespace CYNONIA.BLL
         /// </summary>
         public bool Delete(int id)
         {
-            return DbHelperOleDb.ExecuteSql("delete from [" + TableName + "] where [Id]=@Id", new OleDbParameter("@Id", id)) > 0;
+            return DbHelperOleDb.ExecuteSql("delete from [" + TableName + "] where [Id]=@Id", new SqliteParameter("@Id", id)) > 0;
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace CYNONIA.BLL
         /// </summary>
         public T GetModel(int id)
         {
-            List<T> list = DataTableToList(DbHelperOleDb.Query("select * from [" + TableName + "] where [Id]=@Id", new OleDbParameter("@Id", id)).Tables[0]);
+            List<T> list = DataTableToList(DbHelperOleDb.Query("select * from [" + TableName + "] where [Id]=@Id", new SqliteParameter("@Id", id)).Tables[0]);
             return list.Count > 0 ? list[0] : default(T);
         }
 
