@@ -86,15 +86,24 @@ public class SiteFixture : IDisposable
         client.PostAsync(path, new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result;
 
     /// <summary>Opens a Web Forms page and posts it back with its hidden fields (view state) and the given fields.</summary>
-    public string PostBack(HttpClient client, string path, params (string, string)[] fields)
+    public string PostBack(HttpClient client, string path, params (string, string)[] fields) => PostFile(client, path, null, null, fields);
+
+    /// <summary>As PostBack, posted as multipart/form-data with the blank placeholder picture under fileName in fileField.</summary>
+    public string PostFile(HttpClient client, string path, string fileField, string fileName, params (string, string)[] fields)
     {
         string page = Get(client, path);
-        List<KeyValuePair<string, string>> form = new List<KeyValuePair<string, string>>();
+        MultipartFormDataContent form = new MultipartFormDataContent();
         foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-            form.Add(new(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value)));
+            form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
         foreach (var (name, value) in fields)
-            form.Add(new(name, value));
-        return Post(client, path, form);
+            form.Add(new StringContent(value), name);
+        if (fileField != null)
+        {
+            ByteArrayContent file = new ByteArrayContent(File.ReadAllBytes(Path.Combine(Site, "uploads", "TemplateICO", "index.jpg")));
+            file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(fileName.EndsWith(".jpg") ? "image/jpeg" : "text/plain");
+            form.Add(file, fileField, fileName);
+        }
+        return client.PostAsync(path, form).Result.Content.ReadAsStringAsync().Result;
     }
 
     /// <summary>A client logged in as the seeded administrator.</summary>

@@ -18,7 +18,7 @@ namespace LibHelper
 
         private static List<CYNONIA.Model.CommonClass> ListOf(string table, ClassType type)
         {
-            return Bll(table).DataTableToList(Bll(table).GetList(0, "[ClassType]=" + (int)type, "[RootId],[Orders]").Tables[0]);
+            return Bll(table).GetModelList("[ClassType]=" + (int)type);
         }
 
         public static string GetClassName(int id, string table)

@@ -99,7 +99,7 @@ namespace CYNONIA.BLL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public DataSet GetList(string strWhere)
+        public virtual DataSet GetList(string strWhere)
         {
             return DbHelperOleDb.Query("select * from [" + TableName + "]" + Where(strWhere));
         }

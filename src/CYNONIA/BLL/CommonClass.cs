@@ -20,6 +20,14 @@ namespace CYNONIA.BLL
         }
 
         /// <summary>
+        /// 获得数据列表（按分类树的顺序：RootId、Orders）
+        /// </summary>
+        public override DataSet GetList(string strWhere)
+        {
+            return GetList(0, strWhere, "[RootId],[Orders]");
+        }
+
+        /// <summary>
         /// 得到字段的最大值，无记录时为 null
         /// </summary>
         public int? GetMaxId(string column)

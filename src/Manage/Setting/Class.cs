@@ -309,13 +309,14 @@ namespace CYNONIA.Web.Manage.Setting
 
 
 							List<CYNONIA.Model.CommonClass> uplist = bll  .GetModelList("ParentId="+editParentID +" And Orders<"+Orders );
+							uplist.Reverse();//由近及远
 
 							int Ordernum=0;	
 							int j=0;
 							for (int i=0;i<=uplist.Count-1;i++)
 							{
 								Ordernum ++;
-								if (Convert.ToInt32(upOrders)>=Ordernum)
+								if (Convert.ToInt32(Request["uporders"])>=Ordernum)
 								{
 									if (uplist[i].Child >0 && uplist[i].Child !=null)
 									{
@@ -391,7 +392,7 @@ namespace CYNONIA.Web.Manage.Setting
 							for (int i=0;i<=downlist.Count-1;i++)
 							{
 								Ordernum ++;
-								if (Convert.ToInt32(doOrders)>=Ordernum)
+								if (Convert.ToInt32(Request["doOrders"])>=Ordernum)
 								{
 									if (downlist[i].Child>0 && downlist[i].Child !=null)
 									{
@@ -656,7 +657,7 @@ namespace CYNONIA.Web.Manage.Setting
 								{
 									//编辑子类的父类子类列表
 									List<CYNONIA.Model.CommonClass>  editCurrPStr = bll .GetModelList("ID in ("+Cold_parentstr+")" );
-									for (int i =0 ;i<editCurrPStr .Count -1;i++)
+									for (int i =0 ;i<editCurrPStr .Count;i++)
 									{
 										string [] getClist = editCurrPStr[i].ChildStr .Split(',');
 										string updateCStr ="";
@@ -667,6 +668,7 @@ namespace CYNONIA.Web.Manage.Setting
 												updateCStr = updateCStr + getClist[j]+Convert.ToChar(32);
 											}
 										}
+										updateCStr = updateCStr.Trim().Replace(" ",",");
 										Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET ChildStr='"+updateCStr+"' WHERE ID = "+ editCurrPStr[i].id ) ;
 									}
 
@@ -742,8 +744,8 @@ namespace CYNONIA.Web.Manage.Setting
 									int subIndex;
 									for (subIndex=1;subIndex<=editAboveSubClsList.Count;subIndex++)
 									{
-										string changeParentsStr = editCurrModel .ParentStr+","+editCurrModel .id +","+editAboveSubClsList[subIndex].ParentStr.Replace(Cold_parentstr ,"") ;
-										Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET Depth=Depth+"+editCurrModel .Depth +"-"+Cold_depth +"+1,Orders="+editCurrModel .Orders +"+"+subIndex+",RootID="+editCurrModel .RootId +",ParentStr='"+changeParentsStr+"' WHERE ID="+editAboveSubClsList [subIndex].id );
+										string changeParentsStr = editCurrModel .ParentStr+","+editCurrModel .id +","+editAboveSubClsList[subIndex-1].ParentStr.Replace(Cold_parentstr ,"") ;
+										Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET Depth=Depth+"+editCurrModel .Depth +"-"+Cold_depth +"+1,Orders="+editCurrModel .Orders +"+"+subIndex+",RootID="+editCurrModel .RootId +",ParentStr='"+changeParentsStr+"' WHERE ID="+editAboveSubClsList [subIndex-1].id );
 									}
 
 									Cparentid =Convert.ToInt32(ddl_edit_cls .SelectedItem .Value );
