@@ -1,0 +1,64 @@
+using Xunit;
+
+// 手机（3G）页面
+[Collection("site")]
+public class MobileTests
+{
+    private readonly SiteFixture site;
+    public MobileTests(SiteFixture site) { this.site = site; }
+
+    private int Insert(string sql) => Convert.ToInt32(site.Scalar(sql + " RETURNING Id"));
+
+    // 分类（type 1 文章，2 产品），parent 为 0 时为顶级；补上各上级的 ChildStr
+    private int Class(string name, int type, int parent)
+    {
+        string parentStr = parent == 0 ? "0" : (string)site.Scalar("SELECT CASE ParentStr WHEN '0' THEN '' ELSE ParentStr || ',' END || Id FROM CYNONIA_AllClass WHERE Id=" + parent);
+        int depth = parent == 0 ? 0 : parentStr.Split(',').Length;
+        int id = Insert($"INSERT INTO CYNONIA_AllClass (ClassName, ClassType, ParentID, ParentStr, ChildStr, Depth) VALUES ('{name}', {type}, {parent}, '{parentStr}', '', {depth})");
+        site.Scalar($"UPDATE CYNONIA_AllClass SET ChildStr = ChildStr || CASE ChildStr WHEN '' THEN '' ELSE ',' END || {id} WHERE Id={id} OR ',{parentStr},' LIKE '%,' || Id || ',%'");
+        return id;
+    }
+
+    [Fact]
+    public void HomeLinksEachItemAsItsStyleSays()
+    {
+        site.Scalar("INSERT INTO CYNONIA_Item (ItemName, ClassId, ClassType, ShowId, ShowStyle, OutLinkUrl, FacePic, Orders, SiteType) VALUES "
+            + "('手机项文章', 21, 1, 31, 2, ' ', 'i1.jpg', 0, 2), ('手机项产品', 22, 2, 32, 2, ' ', ' ', 0, 2),"
+            + "('手机项文章类', 23, 1, 0, 1, ' ', ' ', 0, 2), ('手机项全部文章', 0, 1, 0, 1, ' ', ' ', 0, 2),"
+            + "('手机项产品类', 24, 2, 0, 1, ' ', ' ', 0, 2), ('手机项全部产品', 0, 2, 0, 1, ' ', ' ', 0, 2),"
+            + "('手机项链接', 0, 4, 0, 0, 'http://m.example.com/', ' ', 0, 2), ('电脑项', 25, 1, 0, 1, ' ', ' ', 0, 1)");
+        string page = site.Get(site.Client(), "/Index_3G.aspx");
+        Assert.Contains("<a href=\"/ArticleList_3G.aspx?Id=31\"><img src=\"/uploads/ItemICO/i1.jpg\" alt=\"手机项文章\" /><br />手机项文章</a>", page);
+        Assert.Contains("<a href=\"/ProductDetail.aspx?Id=32\">手机项产品</a>", page);
+        Assert.Contains("<a href=\"/Article_3G.aspx?Id=23\">手机项文章类</a>", page);
+        Assert.Contains("<a href=\"/Article_3G.aspx\">手机项全部文章</a>", page);
+        Assert.Contains("<a href=\"/ProductList_3G.aspx?Id=24\">手机项产品类</a>", page);
+        Assert.Contains("<a href=\"/Product_3G.aspx\">手机项全部产品</a>", page);
+        Assert.Contains("<a href=\"http://m.example.com/\">手机项链接</a>", page);
+        Assert.DoesNotContain("电脑项", page);
+    }
+
+    [Fact]
+    public void ArticleClassesListTheirArticlesOrTheOneGiven()
+    {
+        int top = Class("手机文章类", 1, 0), child = Class("手机文章子类", 1, top);
+        int a1 = Insert($"INSERT INTO CYNONIA_Article (Title, ArticleClassId, AddTime) VALUES ('手机文章一', {top}, '2014-05-06')");
+        int a2 = Insert($"INSERT INTO CYNONIA_Article (Title, ArticleClassId, AddTime) VALUES ('手机文章二', {child}, '2014-05-06')");
+        string all = site.Get(site.Client(), "/Article_3G.aspx");
+        Assert.Contains($"<h3>手机文章类</h3><p><a href=/ArticleList_3G.aspx?Id={a1}>手机文章一</a></p><p><a href=/ArticleList_3G.aspx?Id={a2}>手机文章二</a></p></div>", all);
+        Assert.DoesNotContain("<h3>手机文章子类</h3>", all);
+        string one = site.Get(site.Client(), "/Article_3G.aspx?Id=" + child);
+        Assert.Contains($"<h3>手机文章子类</h3><p><a href=/ArticleList_3G.aspx?Id={a2}>手机文章二</a></p></div>", one);
+        Assert.DoesNotContain("<h3>手机文章类</h3>", one);
+    }
+
+    [Fact]
+    public void ArticlePageShowsTheArticle()
+    {
+        int id = Insert("INSERT INTO CYNONIA_Article (Title, ArtContent, ArticleClassId, AddTime) VALUES ('手机看文章', '<p>正文<b>加粗</b></p>', 1, '2014-05-06 10:00:00')");
+        string page = site.Get(site.Client(), "/ArticleList_3G.aspx?Id=" + id);
+        Assert.Contains("<h2>手机看文章</h2>", page);
+        Assert.Contains("<p>正文<b>加粗</b></p>", page);
+        Assert.Contains("2014-05-06", page);
+    }
+}
