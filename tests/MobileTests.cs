@@ -19,6 +19,9 @@ public class MobileTests
         return id;
     }
 
+    private int Product(string title, int classId, string showUrl = "", int readCount = 0) =>
+        Insert($"INSERT INTO CYNONIA_ShowList (Title, ShowClassId, ShowUrl, ShowInfo, ShowType, ReadCount, AddTime) VALUES ('{title}', {classId}, '{showUrl}', '<p>{title}说明</p>', 1, {readCount}, '2014-05-06 10:00:00')");
+
     [Fact]
     public void HomeLinksEachItemAsItsStyleSays()
     {
@@ -59,6 +62,45 @@ public class MobileTests
         string page = site.Get(site.Client(), "/ArticleList_3G.aspx?Id=" + id);
         Assert.Contains("<h2>手机看文章</h2>", page);
         Assert.Contains("<p>正文<b>加粗</b></p>", page);
+        Assert.Contains("2014-05-06", page);
+    }
+
+    [Fact]
+    public void ProductTreeNestsOnlyBelowTopLevel()
+    {
+        int first = Class("手机产品类一", 2, 0), second = Class("手机产品类二", 2, 0);
+        int child = Class("手机产品子类", 2, second), grandchild = Class("手机产品孙类", 2, child);
+        Class("手机文章顶类", 1, 0);
+        string page = site.Get(site.Client(), "/Product_3G.aspx");
+        Assert.Contains($"<li><a href=/ProductList_3G.aspx?Id={first}>手机产品类一</a></li><li><a href=/ProductList_3G.aspx?Id={second}>手机产品类二</a>"
+            + $"<ul><li><a href=/ProductList_3G.aspx?Id={child}>手机产品子类</a><ul><li><a href=/ProductList_3G.aspx?Id={grandchild}>手机产品孙类</a></li></ul></li></ul></li>", page);
+        Assert.DoesNotContain("手机文章顶类", page);
+    }
+
+    [Fact]
+    public void ProductListLinksTheClassProducts()
+    {
+        int cls = Class("手机列表类", 2, 0);
+        int p1 = Product("手机列表产品一", cls), p2 = Product("手机列表产品二", cls);
+        Product("手机别类产品", Class("手机别类", 2, 0));
+        string page = site.Get(site.Client(), "/ProductList_3G.aspx?Id=" + cls);
+        Assert.Contains($"<a href=\"/ProductDetail.aspx?Id={p1}\">手机列表产品一</a>", page);
+        Assert.Contains($"<a href=\"/ProductDetail.aspx?Id={p2}\">手机列表产品二</a>", page);
+        Assert.DoesNotContain("手机别类产品", page);
+    }
+
+    [Fact]
+    public void ProductDetailCountsTheViewAndShowsPictures()
+    {
+        int top = Class("手机详情类", 2, 0), child = Class("手机详情子类", 2, top);
+        int id = Product("手机详情产品", child, "a.jpg|CYNONIA|/x\nb.jpg", 7);
+        string page = site.Get(site.Client(), "/ProductDetail.aspx?Id=" + id);
+        Assert.Equal(8L, site.Scalar("SELECT ReadCount FROM CYNONIA_ShowList WHERE Id=" + id));
+        Assert.Contains("浏览：8", page);
+        Assert.Contains($"<a href=\"products-{top}.html\">手机详情类</a>-&gt;<a href=\"products-{child}.html\">手机详情子类</a>", page);
+        Assert.Contains("<a href=\"/x\"><img src=\"/uploads/ShowUrl/a.jpg\"", page);
+        Assert.Contains("<a href=\"#\"><img src=\"/uploads/ShowUrl/b.jpg\"", page);
+        Assert.Contains("<p>手机详情产品说明</p>", page);
         Assert.Contains("2014-05-06", page);
     }
 }
