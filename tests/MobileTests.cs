@@ -22,6 +22,15 @@ public class MobileTests
     private int Product(string title, int classId, string showUrl = "", int readCount = 0) =>
         Insert($"INSERT INTO CYNONIA_ShowList (Title, ShowClassId, ShowUrl, ShowInfo, ShowType, ReadCount, AddTime) VALUES ('{title}', {classId}, '{showUrl}', '<p>{title}说明</p>', 1, {readCount}, '2014-05-06 10:00:00')");
 
+    // 临时改写联系方式1的字段，打开页面后恢复
+    private string WithContact(string path, params (string, string)[] values)
+    {
+        string saved = (string)site.Scalar("SELECT " + string.Join(" || ',' || ", values.Select(v => $"'[{v.Item1}]=' || quote([{v.Item1}])")) + " FROM CYNONIA_Contact WHERE Id=1");
+        site.Scalar("UPDATE CYNONIA_Contact SET " + string.Join(",", values.Select(v => $"[{v.Item1}]='{v.Item2}'")) + " WHERE Id=1");
+        try { return site.Get(site.Client(), path); }
+        finally { site.Scalar("UPDATE CYNONIA_Contact SET " + saved + " WHERE Id=1"); }
+    }
+
     [Fact]
     public void HomeLinksEachItemAsItsStyleSays()
     {
@@ -102,5 +111,47 @@ public class MobileTests
         Assert.Contains("<a href=\"#\"><img src=\"/uploads/ShowUrl/b.jpg\"", page);
         Assert.Contains("<p>手机详情产品说明</p>", page);
         Assert.Contains("2014-05-06", page);
+    }
+
+    [Fact]
+    public void ContactPageShowsContactOne()
+    {
+        string page = WithContact("/Contact.aspx", ("Tel", "021-1111"), ("Fax", "021-2222"), ("QQ", "33333"), ("Mail", "m@example.org"), ("Address", "手机测试路9号"));
+        foreach (string value in new[] { "021-1111", "021-2222", "33333", "m@example.org", "手机测试路9号" })
+            Assert.Contains(value, page);
+    }
+
+    [Fact]
+    public void ServicePageSkipsEntriesWithoutComma()
+    {
+        string page = WithContact("/service.aspx", ("ServiceTel", "400-1,手机客服甲#400-9#400-2,手机客服乙"));
+        Assert.Contains("手机客服甲：<a href=\"tel:400-1\">400-1</a>", page);
+        Assert.Contains("手机客服乙：<a href=\"tel:400-2\">400-2</a>", page);
+        Assert.DoesNotContain("400-9", page);
+    }
+
+    private string Talk(string username, string msg) =>
+        site.Post(site.Client(), "/talk.aspx", new Dictionary<string, string> { ["Contact"] = "13900000000", ["username"] = username, ["txtMsg"] = msg });
+
+    [Fact]
+    public void TalkStoresThePostedMessage()
+    {
+        Assert.Contains("数据添加成功", Talk("手机留言人", "手机留言内容"));
+        Assert.Equal(1L, site.Scalar("SELECT COUNT(*) FROM CYNONIA_Messages WHERE MessageName='手机留言人' AND MessageTel='13900000000' AND MessageContent='手机留言内容'"));
+    }
+
+    [Fact]
+    public void TalkStoresNothingWithoutName()
+    {
+        Assert.DoesNotContain("数据添加成功", Talk("", "手机无名留言"));
+        Assert.Equal(0L, site.Scalar("SELECT COUNT(*) FROM CYNONIA_Messages WHERE MessageContent='手机无名留言'"));
+    }
+
+    [Theory]
+    [InlineData("/DownList_3G.aspx")]
+    [InlineData("/DownShow_3G.aspx")]
+    public void DownloadPagesShowTheirForm(string path)
+    {
+        Assert.Contains("id=\"form1\"", site.Get(site.Client(), path));
     }
 }

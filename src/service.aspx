@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="service.aspx.cs" Inherits="CYNONIA.Web.Service" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="talk.aspx.cs" Inherits="CYNONIA.Web.talk" %>
