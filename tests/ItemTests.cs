@@ -1,0 +1,81 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// PC items (Manage/Setting/NewItem.aspx) and 3G items (Manage/Setting/Item3G.aspx)
+[Collection("site")]
+public class ItemTests
+{
+    private const string NewItem = "/Manage/Setting/NewItem.aspx", Item3G = "/Manage/Setting/Item3G.aspx";
+    private readonly SiteFixture site;
+    public ItemTests(SiteFixture site) { this.site = site; }
+
+    /// <summary>Posts a page's form (its view state, the fields, a file when given) to the page with the query.</summary>
+    internal static string Submit(SiteFixture site, HttpClient client, string page, string query, (string name, string fileName, byte[] data)? file, params (string, string)[] fields)
+    {
+        MultipartFormDataContent form = new MultipartFormDataContent();
+        foreach (Match m in Regex.Matches(site.Get(client, page), "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
+        foreach (var (name, value) in fields)
+            form.Add(new StringContent(value), name);
+        if (file != null)
+            form.Add(new ByteArrayContent(file.Value.data), file.Value.name, file.Value.fileName);
+        return client.PostAsync(page + query, form).Result.Content.ReadAsStringAsync().Result;
+    }
+
+    [Theory]
+    [InlineData("Art_Add_List", "ItemName", "ckbl", "3", 1, 3, 3)]
+    [InlineData("Art_Add_Type", "ItemName", "ckb1", "2", 1, 2, 0)]
+    [InlineData("Pro_Add_Seach", "ItemName_Pro", "ckb_Pros", "2", 2, 5, 2)]
+    [InlineData("Pro_Add_Type", "ItemName_Pro", "ckb1_Pro", "4", 2, 4, 0)]
+    [InlineData("Down_Add", "txt_Down", "ckb_Down", "6", 3, 6, 0)]
+    public void PcItemIsAddedFromItsForm(string action, string nameField, string choice, string value, int classType, int classId, int showId)
+    {
+        string name = "PC栏目" + action;
+        Assert.Contains("栏目添加成功", Submit(site, site.Admin(), NewItem, "?Action=" + action, null, (nameField, name), (choice, value)));
+        Assert.Equal($"{classType}|{classId}|{showId}|1", site.Scalar($"SELECT ClassType||'|'||ClassId||'|'||ShowId||'|'||SiteType FROM CYNONIA_Item WHERE ItemName='{name}'"));
+    }
+
+    [Fact]
+    public void SearchShowsMatchingArticlesInItsTab()
+    {
+        string page = Submit(site, site.Admin(), NewItem, "?Action=Art_Seach", null, ("txt_seach", "展会"));
+        Assert.Contains("name=\"ckbs\" />行业展会邀请函", page);
+        Assert.DoesNotContain("name=\"ckbs\" />企业文化", page);
+        Assert.Contains("func_Art_Seach();", page);
+        Assert.Contains("function func_Art_Seach()", page);
+    }
+
+    [Fact]
+    public void ItemIsRenamedReorderedAndDeleted()
+    {
+        site.Scalar("INSERT INTO CYNONIA_Item (ItemName, SiteType) VALUES ('待改栏目', 1)");
+        long id = (long)site.Scalar("SELECT max(Id) FROM CYNONIA_Item");
+        HttpClient admin = site.Admin();
+        Assert.Contains("name=\"txt_ItemName_" + id + "\"", site.Get(admin, NewItem));
+        Assert.Contains("保存成功", Submit(site, admin, NewItem, "?Action=Save&Id=" + id, null, ("txt_ItemName_" + id, "已改栏目"), ("txt_Orders_" + id, "9")));
+        Assert.Equal("已改栏目|9", site.Scalar($"SELECT ItemName||'|'||Orders FROM CYNONIA_Item WHERE Id={id}"));
+        Assert.Contains("删除成功", Submit(site, admin, NewItem, "?Action=Del&Id=" + id, null));
+        Assert.Null(site.Scalar($"SELECT Id FROM CYNONIA_Item WHERE Id={id}"));
+    }
+
+    [Fact]
+    public void MobileItemIsAddedWithItsIcon()
+    {
+        byte[] icon = File.ReadAllBytes(Path.Combine(site.Site, "uploads", "PC_Logo.jpg"));
+        Assert.Contains("栏目添加成功", Submit(site, site.Admin(), Item3G, "?Action=Url_Add", ("Pic_URL", "icon.jpg", icon), ("txt_URL", "3G帮助"), ("OutLinkUrl", "http://help.example/")));
+        long id = (long)site.Scalar("SELECT Id FROM CYNONIA_Item WHERE ItemName='3G帮助' AND SiteType=2 AND ClassType=4 AND OutLinkUrl='http://help.example/'");
+        Assert.Equal($"Item_{id}_ICO.jpg", site.Scalar($"SELECT FacePic FROM CYNONIA_Item WHERE Id={id}"));
+        Assert.Equal(icon, File.ReadAllBytes(Path.Combine(site.Site, "uploads", "ItemICO", $"Item_{id}_ICO.jpg")));
+    }
+
+    [Theory]
+    [InlineData(NewItem, "Art_Add_Type", "ckb1", "1")]
+    [InlineData(Item3G, "Pro_Add_List", "ckb_Prol", "1")]
+    public void ItemWithoutNameIsRefused(string page, string action, string choice, string value)
+    {
+        long before = (long)site.Scalar("SELECT count(*) FROM CYNONIA_Item");
+        Assert.Contains("请先填写栏目名称", Submit(site, site.Admin(), page, "?Action=" + action, null, (choice, value)));
+        Assert.Equal(before, site.Scalar("SELECT count(*) FROM CYNONIA_Item"));
+    }
+}
