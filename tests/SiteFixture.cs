@@ -11,6 +11,8 @@ public class SiteFixture : IDisposable
 {
     public readonly string Root, Site, Run;
     public readonly int Port, StubPort;
+    /// <summary>The answer to the site's first request, made for a host that is not local.</summary>
+    public readonly HttpResponseMessage First;
     private readonly Process process;
 
     public SiteFixture()
@@ -37,12 +39,15 @@ public class SiteFixture : IDisposable
         process.ErrorDataReceived += (s, e) => { };
         process.BeginOutputReadLine();
         process.BeginErrorReadLine();
-        using HttpClient client = new HttpClient();
+        using HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
         for (int i = 0; ; i++)
         {
             try
             {
-                if (client.GetAsync(Url("/url/?a=home")).Result.StatusCode != HttpStatusCode.BadGateway)
+                HttpRequestMessage first = new HttpRequestMessage(HttpMethod.Get, Url("/url/?a=home"));
+                first.Headers.Host = "www.example.com";
+                First = client.SendAsync(first).Result;
+                if (First.StatusCode != HttpStatusCode.BadGateway)
                     break;
             }
             catch (Exception) when (i < 240) { }

@@ -165,7 +165,7 @@ namespace CYNONIA.Controller.Upload
             InitJavaScript += "<script src=\"" + swfScriptPath + "\" type=\"text/javascript\"></script>" + System.Environment.NewLine;
             InitJavaScript += "<script type=\"text/javascript\" language=\"javascript\">" + System.Environment.NewLine;
             InitJavaScript += "$(document).ready(function () {" + System.Environment.NewLine;
-            InitJavaScript += "$(\"#File1\").uploadify({" + System.Environment.NewLine;
+            InitJavaScript += "$(\"#File" + Index + "\").uploadify({" + System.Environment.NewLine;
             InitJavaScript += "'uploader': '" + swfPath + "?ver='+Math.random()," + System.Environment.NewLine;
             InitJavaScript += "'fileExt': '" + fileExt + "'," + System.Environment.NewLine;
             InitJavaScript += "'fileDesc': '" + fileDesc + "'," + System.Environment.NewLine;

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Uploadfiles.cs" Inherits="CYNONIA.Controller.Upload.Uploadfiles" %>
+<%= GetActiveJavaScript() %>
