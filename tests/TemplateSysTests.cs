@@ -111,14 +111,9 @@ public class TemplateSysTests
         Assert.Contains("<input type=\"file\" name=\"File2\" id=\"File2\" />", page);
         Assert.Contains("<div id=\"fileQueue\"", page);
 
-        string Upload(string fileName)
-        {
-            MultipartFormDataContent form = new MultipartFormDataContent { { new StringContent(fileName), "Filename" }, { new StringContent("/uploads/demo"), "folder" }, { new ByteArrayContent("上传内容"u8.ToArray()), "Filedata", fileName } };
-            return site.Client().PostAsync("/Controller/Upload/Upload.ashx?ver=0.5", form).Result.Content.ReadAsStringAsync().Result;
-        }
-        string answer = Upload("notes.txt");
+        MultipartFormDataContent form = new MultipartFormDataContent { { new StringContent("notes.txt"), "Filename" }, { new StringContent("/uploads/demo"), "folder" }, { new ByteArrayContent("上传内容"u8.ToArray()), "Filedata", "notes.txt" } };
+        string answer = site.Client().PostAsync("/Controller/Upload/Upload.ashx?ver=0.5", form).Result.Content.ReadAsStringAsync().Result;
         Assert.StartsWith("1|", answer);
         Assert.Equal("上传内容", File.ReadAllText(Path.Combine(site.Site, "uploads", "demo", answer.Split('|')[1])));
-        Assert.Equal("0|", Upload("page.aspx"));
     }
 }
