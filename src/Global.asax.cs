@@ -53,6 +53,14 @@ namespace CYNONIA.Web
 
         protected void Application_BeginRequest(Object sender, EventArgs e)
         {
+            //伪静态地址，保留原有地址参数
+            string[] rules = { "articles-", "ArticleList_PC.aspx?id=", "article-", "Article_PC.aspx?Id=", "products-", "ShowList_PC.aspx?id=", "downloads-", "DownList_PC.aspx?id=", "download-", "DownShow_PC.aspx?id=" };
+            System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(Request.Path, @"^/([a-z]+-)([^/]+)\.html$");
+            int i = Array.IndexOf(rules, m.Groups[1].Value);
+            if (m.Success && i % 2 == 0)
+                Context.RewritePath("/" + rules[i + 1] + m.Groups[2].Value + "&" + Request.Url.Query.TrimStart('?'));
+            else if (Request.Path == "/message.html")
+                Context.RewritePath("/Talk_PC.aspx" + Request.Url.Query);
         }
 
         protected void Application_EndRequest(Object sender, EventArgs e)

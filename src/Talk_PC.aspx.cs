@@ -81,7 +81,7 @@ namespace CYNONIA.Web
                 // Show type 1 builds an image link from the ad fields; any other type outputs the
                 // stored Code as raw markup.
                 if (toparttopAD[0].AdShowType == 1)
-                    arttopAD = "<a href=\"" + toparttopAD[0].LinkUrl + "\" target=\"_blank\"><img src=\"" + toparttopAD[0].PicUrl + "\" alt=\"" + toparttopAD[0].PicAlt + "\" border=\"0\" /></a>";
+                    arttopAD = "<a href=\"" + toparttopAD[0].LinkUrl + "\" target=\"_blank\"><img src=\"/uploads/ShowUrl/" + toparttopAD[0].PicUrl + "\" alt=\"" + toparttopAD[0].PicAlt + "\" border=\"0\" /></a>";
                 else
                     arttopAD = toparttopAD[0].Code;
             }
