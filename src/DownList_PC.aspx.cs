@@ -49,7 +49,7 @@ namespace CYNONIA.Web
             // The two page indexes become the bounds passed to GetListByPage, with 20 rows per
             // page.
             int[] pageIndex = CommonLib.GetPagerIndex(recordCount, pageSize, "page");
-            string showpage = CommonLib.GetPagerString("download-" + id + ".html", recordCount, pageSize, "page", "NowPage");
+            string showpage = CommonLib.GetPagerString("downloads-" + id + ".html", recordCount, pageSize, "page", "NowPage");
             DataRowCollection download = Down_Bll.GetListByPage(qwhere, "[Id] Desc", pageIndex[0], pageIndex[1]).Tables[0].Rows;
             th.Put("downlist", download);
             th.Put("Pager", showpage);

@@ -37,7 +37,7 @@ namespace CYNONIA.Web
 
             string ClassPath = ClassControl.GetClassPath(showclassId, "products-", ".html", "-&gt;", "AllClass", ClassType.AllClass);
 
-            th.Put("ClassName", ClassControl.GetClassName(showclassId, "AllCllass"));
+            th.Put("ClassName", ClassControl.GetClassName(showclassId, "AllClass"));
 
             bll.Update(model);
             th.Put("ClassPath", ClassPath);

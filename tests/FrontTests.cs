@@ -23,6 +23,9 @@ public class FrontTests
     private int NewArticle(string title, int classId, string content = "<p>正文</p>", string links = " ") =>
         Insert($"INSERT INTO CYNONIA_Article (Title, ArtContent, ArticleClassId, LinkShowIds, AddTime) VALUES ('{title}', '{content}', {classId}, '{links}', '2014-05-06 07:08:09')");
 
+    private int NewDown(string name, int classId) =>
+        Insert($"INSERT INTO CYNONIA_Down (DownName, DownClassType, DownVer, AddTime, FacePic) VALUES ('{name.Replace("'", "''")}', {classId}, '2.0', '2014-05-06 00:00:00', 'd1.jpg')");
+
     [Fact]
     public void ArticleListShowsClassAdArticlesAndSubclasses()
     {
@@ -59,9 +62,73 @@ public class FrontTests
 
     [Theory]
     [InlineData("/article-999999.html", "找不到相关信息")]
+    [InlineData("/download-2.html", "该软件未选择分类，请先到后台选择分类")]
     public void MissingRowGivesItsMessage(string path, string message)
     {
         Assert.Contains("alert(\"" + message + "\")", site.Get(site.Client(), path));
+    }
+
+    [Fact]
+    public void ProductListShowsTwelveAPageAdAndClasses()
+    {
+        int cls = NewClass("测试产品类", 2);
+        for (int i = 1; i <= 13; i++)
+            Insert($"INSERT INTO CYNONIA_ShowList (Title, ShowClassId, ShowUrl, AddTime) VALUES ('测试产品{i}号', {cls}, {(i < 13 ? $"'p{i}.jpg'" : "NULL")}, '2014-01-01')");
+        string page = site.Get(site.Client(), $"/products-{cls}.html");
+        Assert.Equal(12, Regex.Matches(page, "测试产品\\d+号</a>").Count);
+        Assert.Contains("/uploads/ShowUrl/p12.jpg", page);
+        Assert.DoesNotContain("/uploads/ShowUrl/\"", page);
+        Assert.Contains("/uploads/ShowUrl/ad4.jpg", page);
+        Assert.Contains($"<a href=\"products-{cls}.html\">测试产品类</a>", page);
+        Assert.Contains("<a href=\"products-5.html\">办公设备</a>", page);
+        Assert.Contains($"products-{cls}.html?page=2", page);
+    }
+
+    [Fact]
+    public void ProductPageCountsTheReadAndBuildsFlashADFromShortLinks()
+    {
+        int id = Insert("INSERT INTO CYNONIA_ShowList (Title, ShowClassId, ShowUrl, ShowInfo, AddTime) VALUES ('测试扫描仪', 5, 'p2.jpg|CYNONIA|/products-4.html' || char(10) || 'p3.jpg|CYNONIA|/nolink', '<p>说明</p>', '2014-01-01')");
+        string page = site.Get(site.Client(), $"/Show_PC.aspx?Id={id}");
+        Assert.Equal(1L, site.Scalar($"SELECT ReadCount FROM CYNONIA_ShowList WHERE Id = {id}"));
+        Assert.Contains("分类：办公设备 发布时间：2014-01-01 浏览：1 次", page);
+        Assert.Contains("<div class=\"flash\"><a href=\"/url/?a=prod4\" target=\"_blank\"><img src=\"/uploads/ShowUrl/p2.jpg\" width=\"400\"", page);
+        Assert.DoesNotContain("p3.jpg\" width=\"400\"", page);
+        Assert.Contains("<a href=\"/nolink\"><img src=\"/uploads/ShowUrl/p3.jpg\"", page);
+        Assert.Contains("<p>说明</p>", page);
+        Assert.Contains("<a href=\"products-4.html\">产品中心</a>", page);
+    }
+
+    [Fact]
+    public void DownloadListShowsClassMenuAndNarrowsByPickedClass()
+    {
+        int cls = NewClass("测试下载类", 3);
+        int mine = NewDown("本类软件", cls);
+        int other = NewDown("别类软件", 6);
+        HttpClient client = site.Client();
+        string page = site.Get(client, $"/downloads-{cls}.html");
+        Assert.Contains($"<li class=\"now\"><a href=\"downloads-{cls}.html\">测试下载类</a></li>", page);
+        Assert.Contains($"<a href=\"/downloads-{cls}.html\">测试下载类</a>", page);
+        Assert.Contains($"<option value=\"{cls}\">测试下载类</option>", page);
+        Assert.Contains($"<a href=\"download-{mine}.html\">本类软件</a>", page);
+        Assert.DoesNotContain("别类软件", page);
+        Assert.Contains($"<a href=\"downloads-{cls}.html?page=1\" class=\"NowPage\">", page);
+
+        page = site.Post(client, "/downloads-0.html", new Dictionary<string, string> { ["ShowClassId"] = cls.ToString(), ["T1"] = "" });
+        Assert.Contains("本类软件", page);
+        Assert.DoesNotContain("别类软件", page);
+    }
+
+    [Fact]
+    public void DownloadPageCountsTheDownloadAndShowsClass()
+    {
+        int id = NewDown("测试驱动", 6);
+        string page = site.Get(site.Client(), $"/download-{id}.html");
+        Assert.Equal(1L, site.Scalar($"SELECT DownNum FROM CYNONIA_Down WHERE Id = {id}"));
+        Assert.Contains("<h1>测试驱动</h1>", page);
+        Assert.Contains("<li class=\"now\"><a href=\"downloads-6.html\">软件下载</a></li>", page);
+        Assert.Contains("当前位置：<a href=\"downloads-6.html\">软件下载</a>", page);
+        Assert.Contains("<img src=\"/uploads/Down_FacePic/d1.jpg\"", page);
+        Assert.Contains("<li>下载次数：1</li>", page);
     }
 
     [Fact]
@@ -128,5 +195,15 @@ public class FrontTests
         string page = site.Get(site.Client(), $"/article-{id}.html");
         Assert.Contains("<h1>无相关产品</h1>", page);
         Assert.DoesNotContain("Show_PC.aspx?Id=", page);
+    }
+
+    [Fact]
+    public void SearchTextWithAQuoteStaysInsideTheLiteral()
+    {
+        NewDown("O'Neil 工具", 6);
+        NewDown("ONeil 工具", 6);
+        string page = site.Post(site.Client(), "/downloads-0.html", new Dictionary<string, string> { ["T1"] = "O'Neil" });
+        Assert.Contains("O'Neil 工具</a>", page);
+        Assert.DoesNotContain("ONeil 工具", page);
     }
 }

@@ -25,13 +25,13 @@ namespace LibHelper
             DataRowCollection rows = value as DataRowCollection;
             if (rows != null)
             {
-                // 模板读不了DataRow，转为以列名为键的字典
+                // 模板读不了DataRow，转为以列名为键的字典（空值为 null）
                 List<Dictionary<string, object>> list = new List<Dictionary<string, object>>();
                 foreach (DataRow row in rows)
                 {
                     Dictionary<string, object> item = new Dictionary<string, object>();
                     foreach (DataColumn column in row.Table.Columns)
-                        item[column.ColumnName] = row[column];
+                        item[column.ColumnName] = row[column] == System.DBNull.Value ? null : row[column];
                     list.Add(item);
                 }
                 value = list;
