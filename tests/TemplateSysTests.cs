@@ -37,9 +37,6 @@ public class TemplateSysTests
 
             // a front PC page renders from the new default: its template, replaced by a marker
             File.WriteAllText(Path.Combine(folder, "SiteMap_PC.html"), "商务蓝模板：{{ Setting.SiteName }}");
-            string page = Path.Combine(site.Site, "SiteMap_PC.aspx");
-            if (!File.Exists(page))
-                File.WriteAllText(page, "<%@ Page Language=\"C#\" AutoEventWireup=\"true\" CodeBehind=\"SiteMap_PC.aspx.cs\" Inherits=\"CYNONIA.Web.SiteMap_PC\" %>");
             Assert.Contains("设置成功", site.Get(admin, Manage + "?Action=EditDef&Id=" + id));
             Assert.Equal("商务蓝模板：示例科技", site.Get(site.Client(), "/SiteMap_PC.aspx"));
             Assert.Contains("设置成功", site.Get(admin, Manage + "?Action=EditDef&Id=" + site.Scalar("SELECT Id FROM CYNONIA_Template WHERE TemplatePath='Default'")));
