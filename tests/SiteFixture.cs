@@ -134,6 +134,7 @@ public class SiteFixture : IDisposable
         Process.Start(stop).WaitForExit();
         if (!process.WaitForExit(10000))
             process.Kill(true);
+        Directory.Delete(Path.GetDirectoryName(Site), true);
     }
 }
 
