@@ -1,5 +1,3 @@
-using System.Net;
-using System.Text.RegularExpressions;
 using Xunit;
 
 // PC items (Manage/Setting/NewItem.aspx) and 3G items (Manage/Setting/Item3G.aspx)
@@ -10,19 +8,6 @@ public class ItemTests
     private readonly SiteFixture site;
     public ItemTests(SiteFixture site) { this.site = site; }
 
-    /// <summary>Posts a page's form (its view state, the fields, a file when given) to the page with the query.</summary>
-    internal static string Submit(SiteFixture site, HttpClient client, string page, string query, (string name, string fileName, byte[] data)? file, params (string, string)[] fields)
-    {
-        MultipartFormDataContent form = new MultipartFormDataContent();
-        foreach (Match m in Regex.Matches(site.Get(client, page), "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-            form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
-        foreach (var (name, value) in fields)
-            form.Add(new StringContent(value), name);
-        if (file != null)
-            form.Add(new ByteArrayContent(file.Value.data), file.Value.name, file.Value.fileName);
-        return client.PostAsync(page + query, form).Result.Content.ReadAsStringAsync().Result;
-    }
-
     [Theory]
     [InlineData("Art_Add_List", "ItemName", "ckbl", "3", 1, 3, 3)]
     [InlineData("Art_Add_Type", "ItemName", "ckb1", "2", 1, 2, 0)]
@@ -32,14 +17,14 @@ public class ItemTests
     public void PcItemIsAddedFromItsForm(string action, string nameField, string choice, string value, int classType, int classId, int showId)
     {
         string name = "PC栏目" + action;
-        Assert.Contains("栏目添加成功", Submit(site, site.Admin(), NewItem, "?Action=" + action, null, (nameField, name), (choice, value)));
+        Assert.Contains("栏目添加成功", site.Submit(site.Admin(), NewItem, NewItem + "?Action=" + action, null, null, (nameField, name), (choice, value)));
         Assert.Equal($"{classType}|{classId}|{showId}|1", site.Scalar($"SELECT ClassType||'|'||ClassId||'|'||ShowId||'|'||SiteType FROM CYNONIA_Item WHERE ItemName='{name}'"));
     }
 
     [Fact]
     public void SearchShowsMatchingArticlesInItsTab()
     {
-        string page = Submit(site, site.Admin(), NewItem, "?Action=Art_Seach", null, ("txt_seach", "展会"));
+        string page = site.Submit(site.Admin(), NewItem, NewItem + "?Action=Art_Seach", null, null, ("txt_seach", "展会"));
         Assert.Contains("name=\"ckbs\" />行业展会邀请函", page);
         Assert.DoesNotContain("name=\"ckbs\" />企业文化", page);
         Assert.Contains("func_Art_Seach();", page);
@@ -53,17 +38,17 @@ public class ItemTests
         long id = (long)site.Scalar("SELECT max(Id) FROM CYNONIA_Item");
         HttpClient admin = site.Admin();
         Assert.Contains("name=\"txt_ItemName_" + id + "\"", site.Get(admin, NewItem));
-        Assert.Contains("保存成功", Submit(site, admin, NewItem, "?Action=Save&Id=" + id, null, ("txt_ItemName_" + id, "已改栏目"), ("txt_Orders_" + id, "9")));
+        Assert.Contains("保存成功", site.Submit(admin, NewItem, NewItem + "?Action=Save&Id=" + id, null, null, ("txt_ItemName_" + id, "已改栏目"), ("txt_Orders_" + id, "9")));
         Assert.Equal("已改栏目|9", site.Scalar($"SELECT ItemName||'|'||Orders FROM CYNONIA_Item WHERE Id={id}"));
-        Assert.Contains("删除成功", Submit(site, admin, NewItem, "?Action=Del&Id=" + id, null));
+        Assert.Contains("删除成功", site.Submit(admin, NewItem, NewItem + "?Action=Del&Id=" + id, null, null));
         Assert.Null(site.Scalar($"SELECT Id FROM CYNONIA_Item WHERE Id={id}"));
     }
 
     [Fact]
     public void MobileItemIsAddedWithItsIcon()
     {
-        byte[] icon = File.ReadAllBytes(Path.Combine(site.Site, "uploads", "PC_Logo.jpg"));
-        Assert.Contains("栏目添加成功", Submit(site, site.Admin(), Item3G, "?Action=Url_Add", ("Pic_URL", "icon.jpg", icon), ("txt_URL", "3G帮助"), ("OutLinkUrl", "http://help.example/")));
+        byte[] icon = File.ReadAllBytes(Path.Combine(site.Site, "uploads", "TemplateICO", "index.jpg"));
+        Assert.Contains("栏目添加成功", site.Submit(site.Admin(), Item3G, Item3G + "?Action=Url_Add", "Pic_URL", "icon.jpg", ("txt_URL", "3G帮助"), ("OutLinkUrl", "http://help.example/")));
         long id = (long)site.Scalar("SELECT Id FROM CYNONIA_Item WHERE ItemName='3G帮助' AND SiteType=2 AND ClassType=4 AND OutLinkUrl='http://help.example/'");
         Assert.Equal($"Item_{id}_ICO.jpg", site.Scalar($"SELECT FacePic FROM CYNONIA_Item WHERE Id={id}"));
         Assert.Equal(icon, File.ReadAllBytes(Path.Combine(site.Site, "uploads", "ItemICO", $"Item_{id}_ICO.jpg")));
@@ -75,7 +60,7 @@ public class ItemTests
     public void ItemWithoutNameIsRefused(string page, string action, string choice, string value)
     {
         long before = (long)site.Scalar("SELECT count(*) FROM CYNONIA_Item");
-        Assert.Contains("请先填写栏目名称", Submit(site, site.Admin(), page, "?Action=" + action, null, (choice, value)));
+        Assert.Contains("请先填写栏目名称", site.Submit(site.Admin(), page, page + "?Action=" + action, null, null, (choice, value)));
         Assert.Equal(before, site.Scalar("SELECT count(*) FROM CYNONIA_Item"));
     }
 }

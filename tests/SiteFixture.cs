@@ -91,12 +91,16 @@ public class SiteFixture : IDisposable
         client.PostAsync(path, new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result;
 
     /// <summary>Opens a Web Forms page and posts it back with its hidden fields (view state) and the given fields.</summary>
-    public string PostBack(HttpClient client, string path, params (string, string)[] fields) => PostFile(client, path, null, null, fields);
+    public string PostBack(HttpClient client, string path, params (string, string)[] fields) => Submit(client, path, path, null, null, fields);
 
-    /// <summary>As PostBack, posted as multipart/form-data with the blank placeholder picture under fileName in fileField.</summary>
-    public string PostFile(HttpClient client, string path, string fileField, string fileName, params (string, string)[] fields)
+    /// <summary>As PostBack, with the blank placeholder picture under fileName in fileField.</summary>
+    public string PostFile(HttpClient client, string path, string fileField, string fileName, params (string, string)[] fields) => Submit(client, path, path, fileField, fileName, fields);
+
+    /// <summary>Opens getPath and posts to postPath, as multipart/form-data, its hidden fields (view state), the given fields
+    /// and, when fileField is set, the blank placeholder picture under fileName.</summary>
+    public string Submit(HttpClient client, string getPath, string postPath, string fileField, string fileName, params (string, string)[] fields)
     {
-        string page = Get(client, path);
+        string page = Get(client, getPath);
         MultipartFormDataContent form = new MultipartFormDataContent();
         foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
             form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
@@ -108,7 +112,7 @@ public class SiteFixture : IDisposable
             file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(fileName.EndsWith(".jpg") ? "image/jpeg" : "text/plain");
             form.Add(file, fileField, fileName);
         }
-        return client.PostAsync(path, form).Result.Content.ReadAsStringAsync().Result;
+        return client.PostAsync(postPath, form).Result.Content.ReadAsStringAsync().Result;
     }
 
     /// <summary>A client logged in as the seeded administrator.</summary>
