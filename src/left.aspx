@@ -18,7 +18,6 @@
 <li><a href="/Manage/ManTemplate/TemplateManage.aspx" target="main">模板管理</a></li>
 <li><a href="/Sys.aspx" target="main">系统设置</a></li>
 <li><a href="/Manage/Setting/ChangePass.aspx" target="main">修改密码</a></li>
-<li><a href="/" target="_blank">网站首页</a></li>
 </ul>
 </body>
 </html>

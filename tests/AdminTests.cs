@@ -226,6 +226,7 @@ public class AdminTests
         Assert.Contains("value=\"售后客服\" name=\"ServiceTelName\"", form);
         string old = Db("SELECT Tel||'|'||Fax||'|'||QQ||'|'||Mail||'|'||Address||'|'||ServiceTel||'|'||Logo FROM CYNONIA_Contact WHERE Id=1");
         File.Delete(Path.Combine(site.Site, "uploads", "3G_Logo.jpg"));
+        site.Scalar("UPDATE CYNONIA_Contact SET Logo=' ' WHERE Id=1");
         try
         {
             Assert.Contains("修改成功", site.PostFile(admin, "/Manage/Setting/Contact.aspx", "SiteLogo", "logo.jpg",
@@ -233,6 +234,7 @@ public class AdminTests
                 ("ServiceTelName", "甲"), ("ServiceTel", "111"), ("ServiceTelName", "乙"), ("ServiceTel", "222"), ("btn_save", "保存")));
             Assert.Equal("021-1|021-2|888|a@b.c|上海|111,甲#222,乙|3G_Logo.jpg", Db("SELECT Tel||'|'||Fax||'|'||QQ||'|'||Mail||'|'||Address||'|'||ServiceTel||'|'||Logo FROM CYNONIA_Contact WHERE Id=1"));
             Assert.True(File.Exists(Path.Combine(site.Site, "uploads", "3G_Logo.jpg")));
+            Assert.Contains("<img src=\"/uploads/3G_Logo.jpg\"", site.Get(site.Client(), "/talk.aspx"));
         }
         finally
         {

@@ -194,7 +194,7 @@ public class FrontTests
         int id = NewArticle("无相关产品", 2, links: links);
         string page = site.Get(site.Client(), $"/article-{id}.html");
         Assert.Contains("<h1>无相关产品</h1>", page);
-        Assert.DoesNotContain("Show_PC.aspx?Id=", page);
+        Assert.DoesNotContain("<li><a href=\"Show_PC.aspx?Id=", page);
     }
 
     [Fact]

@@ -9,16 +9,18 @@ public class ItemTests
     public ItemTests(SiteFixture site) { this.site = site; }
 
     [Theory]
-    [InlineData("Art_Add_List", "ItemName", "ckbl", "3", 1, 3, 3)]
-    [InlineData("Art_Add_Type", "ItemName", "ckb1", "2", 1, 2, 0)]
-    [InlineData("Pro_Add_Seach", "ItemName_Pro", "ckb_Pros", "2", 2, 5, 2)]
-    [InlineData("Pro_Add_Type", "ItemName_Pro", "ckb1_Pro", "4", 2, 4, 0)]
-    [InlineData("Down_Add", "txt_Down", "ckb_Down", "6", 3, 6, 0)]
-    public void PcItemIsAddedFromItsForm(string action, string nameField, string choice, string value, int classType, int classId, int showId)
+    [InlineData("Art_Add_List", "ItemName", "ckbl", "3", 1, 3, 3, "article-3.html")]
+    [InlineData("Art_Add_Type", "ItemName", "ckb1", "2", 1, 2, 0, "articles-2.html")]
+    [InlineData("Pro_Add_Seach", "ItemName_Pro", "ckb_Pros", "2", 2, 5, 2, "Show_PC.aspx?Id=2")]
+    [InlineData("Pro_Add_Type", "ItemName_Pro", "ckb1_Pro", "4", 2, 4, 0, "products-4.html")]
+    [InlineData("Down_Add", "txt_Down", "ckb_Down", "6", 3, 6, 0, "downloads-6.html")]
+    [InlineData("Url_Add", "txt_URL", "OutLinkUrl", "http://help.example/", 4, 0, 0, "http://help.example/")]
+    public void PcItemIsAddedFromItsFormAndLinkedOnPcPages(string action, string nameField, string choice, string value, int classType, int classId, int showId, string link)
     {
         string name = "PC栏目" + action;
         Assert.Contains("栏目添加成功", site.Submit(site.Admin(), NewItem, NewItem + "?Action=" + action, null, null, (nameField, name), (choice, value)));
         Assert.Equal($"{classType}|{classId}|{showId}|1", site.Scalar($"SELECT ClassType||'|'||ClassId||'|'||ShowId||'|'||SiteType FROM CYNONIA_Item WHERE ItemName='{name}'"));
+        Assert.Contains($"<a href=\"{link}\">{name}</a>", site.Get(site.Client(), "/SiteMap_PC.aspx"));
     }
 
     [Fact]
@@ -61,6 +63,16 @@ public class ItemTests
     {
         long before = (long)site.Scalar("SELECT count(*) FROM CYNONIA_Item");
         Assert.Contains("请先填写栏目名称", site.Submit(site.Admin(), page, page + "?Action=" + action, null, null, (choice, value)));
+        Assert.Equal(before, site.Scalar("SELECT count(*) FROM CYNONIA_Item"));
+    }
+
+    [Theory]
+    [InlineData(NewItem)]
+    [InlineData(Item3G)]
+    public void LinkItemWithoutAddressIsRefused(string page)
+    {
+        long before = (long)site.Scalar("SELECT count(*) FROM CYNONIA_Item");
+        Assert.Contains("栏目名称或URL不能有为空", site.Submit(site.Admin(), page, page + "?Action=Url_Add", null, null, ("txt_URL", "空链接"), ("OutLinkUrl", "")));
         Assert.Equal(before, site.Scalar("SELECT count(*) FROM CYNONIA_Item"));
     }
 }

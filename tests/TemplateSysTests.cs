@@ -83,6 +83,7 @@ public class TemplateSysTests
     {
         HttpClient admin = site.Admin();
         object before = site.Scalar("SELECT SiteTitle||'|'||CYNONIA_UserName||'|'||CYNONIA_SN||'|'||RegCode FROM CYNONIA_Setting WHERE Id=1");
+        Assert.Contains("您还未填写用户名", site.PostBack(admin, "/Sys.aspx", ("CYNONIA_UserName", ""), ("SiteTitle", "新标题")));
         Assert.Contains("您还未填写授权号", site.PostBack(admin, "/Sys.aspx", ("CYNONIA_UserName", "demo"), ("SiteTitle", "新标题")));
         Assert.Contains("验证失败", site.PostBack(admin, "/Sys.aspx", ("CYNONIA_UserName", "demo"), ("CYNONIA_SN", "SN-0001"), ("SiteTitle", "新标题")));
         Assert.Contains("www.regserver.example/user/userregistered.aspx?Action=GetRegCode", File.ReadAllText(Path.Combine(site.Run, "standin.log")));

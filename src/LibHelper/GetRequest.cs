@@ -17,7 +17,7 @@ namespace LibHelper
     }
 
     /// <summary>
-    /// 读取请求参数，缺失、为空或类型不符时返回默认值
+    /// 读取请求参数：字符串缺失时返回默认值，数字与日期缺失或类型不符时返回默认值
     /// </summary>
     public class GetRequest
     {
@@ -30,8 +30,7 @@ namespace LibHelper
 
         public static string GetString(string name, Method method, string defaultValue)
         {
-            string value = Value(name, method);
-            return string.IsNullOrEmpty(value) ? defaultValue : value;
+            return Value(name, method) ?? defaultValue;
         }
 
         public static int GetInt32(string name, Method method, int defaultValue)

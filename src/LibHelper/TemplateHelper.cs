@@ -1,16 +1,18 @@
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Threading.Tasks;
 using System.Web;
 using Scriban;
+using Scriban.Parsing;
 using Scriban.Runtime;
 
 namespace LibHelper
 {
     /// <summary>
-    /// 模板助手：Put 放入变量，Display 用模板目录下的文件输出页面并结束响应
+    /// 模板助手：Put 放入变量，Display 用模板目录下的文件输出页面并结束响应；include 的文件也从模板目录读取
     /// </summary>
-    public class TemplateHelper
+    public class TemplateHelper : ITemplateLoader
     {
         private string folder;
         private ScriptObject values = new ScriptObject();
@@ -43,10 +45,25 @@ namespace LibHelper
         {
             HttpContext context = HttpContext.Current;
             Template template = Template.Parse(File.ReadAllText(context.Server.MapPath(folder + file)), file);
-            TemplateContext templateContext = new TemplateContext { MemberRenamer = m => m.Name };
+            TemplateContext templateContext = new TemplateContext { MemberRenamer = m => m.Name, TemplateLoader = this };
             templateContext.PushGlobal(values);
             context.Response.Write(template.Render(templateContext));
             context.Response.End();
+        }
+
+        public string GetPath(TemplateContext context, SourceSpan callerSpan, string templateName)
+        {
+            return HttpContext.Current.Server.MapPath(folder + templateName);
+        }
+
+        public string Load(TemplateContext context, SourceSpan callerSpan, string templatePath)
+        {
+            return File.ReadAllText(templatePath);
+        }
+
+        public ValueTask<string> LoadAsync(TemplateContext context, SourceSpan callerSpan, string templatePath)
+        {
+            return new ValueTask<string>(Load(context, callerSpan, templatePath));
         }
     }
 }
