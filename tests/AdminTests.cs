@@ -138,9 +138,13 @@ public class AdminTests
         Assert.Equal($"0|0|{b}|0|0", Tree(b));
         Assert.Equal($"0|0|{e}|0|0", Tree(e));
 
+        // F's id begins with D's digits: deleting D leaves F in the child lists
+        site.Scalar($"UPDATE sqlite_sequence SET seq={d}0 WHERE name='CYNONIA_AllClass'");
+        AddClass(admin, "树F", c);
+        string f = IdOf("树F");
         Assert.Contains("分类删除成功", site.Get(admin, $"/Manage/Setting/Class.aspx?Action=del&Class=1&Id={d}"));
-        Assert.Equal($"0|0|{a},{c}|1|0", Tree(a));
-        Assert.Equal($"{a}|{a}|{c}|0|1", Tree(c));
+        Assert.Equal($"0|0|{a},{c},{f}|1|0", Tree(a));
+        Assert.Equal($"{a}|{a}|{c},{f}|1|1", Tree(c));
     }
 
     [Fact]
@@ -188,6 +192,12 @@ public class AdminTests
         Assert.Contains("修改成功", site.PostBack(admin, $"/Manage/Down/Index.aspx?Action=Edit&Id={id}", fields.Append(("DownClassType", "6")).Select(f => f.Item1 == "DownName" ? (f.Item1, "新驱动2") : f).ToArray()));
         Assert.Equal($"新驱动2|p_{id}_Down.jpg", Db($"SELECT DownName||'|'||FacePic FROM CYNONIA_Down WHERE Id={id}"));
 
+        // a cover that is no picture is refused, on add and on edit
+        Assert.Contains("请上传图片", site.PostFile(admin, "/Manage/Down/Index.aspx?Action=Add", "FacePic", "cover.txt", fields.Append(("DownClassType", "6")).ToArray()));
+        Assert.Contains("请上传图片", site.PostFile(admin, $"/Manage/Down/Index.aspx?Action=Edit&Id={id}", "FacePic", "cover.txt", fields.Append(("DownClassType", "6")).ToArray()));
+        Assert.Equal($"{id}|p_{id}_Down.jpg", Db($"SELECT max(Id)||'|'||(SELECT FacePic FROM CYNONIA_Down WHERE Id={id}) FROM CYNONIA_Down"));
+        Assert.Empty(Directory.GetFiles(Path.Combine(site.Site, "uploads", "Down_FacePic"), "*.txt"));
+
         Assert.Contains("删除成功", site.Get(admin, $"/Manage/Down/index.aspx?Action=Del&Id={id}"));
         Assert.Equal("0", Db($"SELECT count(*) FROM CYNONIA_Down WHERE Id={id}"));
     }
@@ -215,7 +225,7 @@ public class AdminTests
     {
         HttpClient admin = site.Admin();
         Assert.Contains("请上传图片", site.PostFile(admin, "/Manage/Setting/AdManagement.aspx?Action=Add", "fLinkUrl", "ad.txt", ("AdType", "3"), ("AdShowType", "1"), ("LinkUrl", "/"), ("PicAlt", "文本"), ("Code", "")));
-        Assert.Equal(" ", Db("SELECT PicUrl FROM CYNONIA_AD WHERE PicAlt='文本'"));
+        Assert.Equal("0", Db("SELECT count(*) FROM CYNONIA_AD WHERE PicAlt='文本'"));
     }
 
     [Fact]
@@ -231,8 +241,9 @@ public class AdminTests
         {
             Assert.Contains("修改成功", site.PostFile(admin, "/Manage/Setting/Contact.aspx", "SiteLogo", "logo.jpg",
                 ("Tel", "021-1"), ("Fax", "021-2"), ("QQ", "888"), ("Mail", "a@b.c"), ("Address", "上海"),
-                ("ServiceTelName", "甲"), ("ServiceTel", "111"), ("ServiceTelName", "乙"), ("ServiceTel", "222"), ("btn_save", "保存")));
-            Assert.Equal("021-1|021-2|888|a@b.c|上海|111,甲#222,乙|3G_Logo.jpg", Db("SELECT Tel||'|'||Fax||'|'||QQ||'|'||Mail||'|'||Address||'|'||ServiceTel||'|'||Logo FROM CYNONIA_Contact WHERE Id=1"));
+                ("ServiceTelName", "甲"), ("ServiceTel", "111"), ("ServiceTelName", "乙\"二\""), ("ServiceTel", "222"), ("btn_save", "保存")));
+            Assert.Contains("value=\"乙&quot;二&quot;\" name=\"ServiceTelName\"", site.Get(admin, "/Manage/Setting/Contact.aspx"));
+            Assert.Equal("021-1|021-2|888|a@b.c|上海|111,甲#222,乙\"二\"|3G_Logo.jpg", Db("SELECT Tel||'|'||Fax||'|'||QQ||'|'||Mail||'|'||Address||'|'||ServiceTel||'|'||Logo FROM CYNONIA_Contact WHERE Id=1"));
             Assert.True(File.Exists(Path.Combine(site.Site, "uploads", "3G_Logo.jpg")));
             Assert.Contains("<img src=\"/uploads/3G_Logo.jpg\"", site.Get(site.Client(), "/talk.aspx"));
         }

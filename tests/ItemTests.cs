@@ -57,6 +57,16 @@ public class ItemTests
     }
 
     [Theory]
+    [InlineData(NewItem, 1)]
+    [InlineData(Item3G, 2)]
+    public void ItemNameWithQuotesStaysInItsBox(string page, int siteType)
+    {
+        long id = (long)site.Scalar($"INSERT INTO CYNONIA_Item (ItemName, SiteType) VALUES ('新\"品\"', {siteType}) RETURNING Id");
+        Assert.Contains($"value=\"新&quot;品&quot;\" name=\"txt_ItemName_{id}\"", site.Get(site.Admin(), page));
+        site.Scalar($"DELETE FROM CYNONIA_Item WHERE Id={id}");
+    }
+
+    [Theory]
     [InlineData(NewItem, "Art_Add_Type", "ckb1", "1")]
     [InlineData(Item3G, "Pro_Add_List", "ckb_Prol", "1")]
     public void ItemWithoutNameIsRefused(string page, string action, string choice, string value)

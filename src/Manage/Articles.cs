@@ -71,6 +71,8 @@ namespace CYNONIA.Web.Manage
                     // Loaded before the postback check because both the save branch and the form
                     // display use the same model.
                     CYNONIA.Model.Article act = barticle.GetModel(id);//文章模型
+                    if (act == null)
+                        LibHelper.CommonLib.MsgBox("参数错误");
                     if (IsPostBack)// 提交修改文章
                     {
                         act.AddTime = System.DateTime.Now;
@@ -102,7 +104,7 @@ namespace CYNONIA.Web.Manage
                 case "Del":
                     // The article is loaded only to read IsSys. System articles are never deleted
                     // through this page.
-                    bool issys = new CYNONIA.BLL.Article().GetModel(id).IsSys;
+                    bool issys = new CYNONIA.BLL.Article().GetModel(id)?.IsSys == true;
                     if (issys)
                         LibHelper.CommonLib.MsgBox("系统文章不能删除", "", true);
                     else

@@ -80,6 +80,8 @@ namespace CYNONIA.Web.Manage.Down
                         CYNONIA.Model.Down mdAdd = new CYNONIA.Model.Down();
                         if (DownClassType == 0)
                             CommonLib.MsgBox("请先选择分类", "", true);
+                        if (!string.IsNullOrEmpty(FacePic.FileName) && !MimeMapping.GetMimeMapping(FacePic.FileName).StartsWith("image/"))
+                            CommonLib.MsgBox("您上传的文件格式不对,请上传图片", "", true);
 
                         mdAdd = BindMode(mdAdd, "Add");
                         bll.Add(mdAdd);
@@ -110,6 +112,8 @@ namespace CYNONIA.Web.Manage.Down
                 #region 修改
                 case "Edit":
                     CYNONIA.Model.Down md = bll.GetModel(DownId);
+                    if (md == null)
+                        CommonLib.MsgBox("参数错误", "", true);
 
                     sEdit.Visible = true;
                     sList.Visible = false;
@@ -132,6 +136,8 @@ namespace CYNONIA.Web.Manage.Down
                     {
                         SetFromGet();
                         md = BindMode(md, "Edit");
+                        if (!string.IsNullOrEmpty(FacePic.FileName) && !MimeMapping.GetMimeMapping(FacePic.FileName).StartsWith("image/"))
+                            CommonLib.MsgBox("您上传的文件格式不对,请上传图片", "", true);
                         if (!string.IsNullOrEmpty(FacePic.FileName))
                         {
                             int nowMaxID=DownId;

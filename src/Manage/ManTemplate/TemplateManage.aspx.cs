@@ -35,6 +35,10 @@ namespace CYNONIA.Web.Manage.ManTemplate
                     templateicourl = LibHelper.CommonLib.DesDecode(templateicourl).Replace("\0", "");
                     templatenamestr = LibHelper.CommonLib.DesDecode(templatenamestr).Replace("\0", "");
                     logsizestr = LibHelper.CommonLib.DesDecode(logsizestr).Replace("\0", "");
+                    //只从模版市场下载
+                    const string market = "http://www.theme-market.example/";
+                    if (!urldownload.StartsWith(market, StringComparison.OrdinalIgnoreCase) || !templateicourl.StartsWith(market, StringComparison.OrdinalIgnoreCase))
+                        LibHelper.CommonLib.MsgBox("模版地址错误", "TemplateManage.aspx", true);
 
                    List<CYNONIA.Model.Template>  template=new CYNONIA.BLL.Template().GetModelList("[TemplateName]='"+templatenamestr.Replace("'", "''")+"' And [Is3G]=False");
                    if (template.Count > 0)
@@ -42,9 +46,10 @@ namespace CYNONIA.Web.Manage.ManTemplate
                        LibHelper.CommonLib.MsgBox("该模版已经安装，如需重新安装请先执行删除", "TemplateManage.aspx", true);
                    }
 
-                  WebClient client = new WebClient();
-                   string[] storessfile = urldownload.Split('/');
-                   string[] iconfile = templateicourl.Split('/');
+                  using (WebClient client = new WebClient())
+                  {
+                   string[] storessfile = urldownload.Split('/', '\\');
+                   string[] iconfile = templateicourl.Split('/', '\\');
                    string storefilepath = Server.MapPath("/Template/Download/") + storessfile[storessfile.Length - 1];
                    client.DownloadFile(urldownload, storefilepath);
                     string iconfilepath=Server.MapPath("/uploads/TemplateICO/")+iconfile[iconfile.Length-1];
@@ -66,6 +71,7 @@ namespace CYNONIA.Web.Manage.ManTemplate
                     }
                     catch { }
                     LibHelper.CommonLib.MsgBox("安装成功", "TemplateManage.aspx", true);
+                  }
                     break;
                 case "Add":
                     div_addtem.Visible = false;

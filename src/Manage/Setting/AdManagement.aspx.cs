@@ -72,6 +72,8 @@ namespace CYNONIA.Web.Manage.Setting
                             mad.AdShowType = AdShowType;
                             mad.AdType = AdType;
                             mad.Code = Code;
+                            if (!string.IsNullOrEmpty(fLinkUrl.FileName) && !IsImageFileName(fLinkUrl.FileName))
+                                LibHelper.CommonLib.MsgBox("您上传的文件格式不对,请上传图片");
 
                             badd.Add(mad);
 
@@ -120,6 +122,8 @@ namespace CYNONIA.Web.Manage.Setting
                         {
                             BLL.AD badd = new BLL.AD();
                             CYNONIA.Model.AD mad = badd.GetModel(nId);
+                            if (mad == null)
+                                LibHelper.CommonLib.MsgBox("参数错误");
                             PicUrl = mad.PicUrl;
                             LinkUrl = mad.LinkUrl;
                             PicAlt = mad.PicAlt;

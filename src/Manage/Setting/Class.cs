@@ -503,7 +503,7 @@ namespace CYNONIA.Web.Manage.Setting
 								for (int i=0;i<=rChildList.Count-1;i++)
 								{
 									//去掉ChildrenStr里的Id
-									string pStr =rChildList[i].ChildStr .Replace(childstr,"");
+									string pStr =(rChildList[i].ChildStr+",").Replace(childstr+",",",").TrimEnd(',');
 
 									Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET ChildStr='"+pStr+"' WHERE ID = "+ rChildList[i].id);
 								}

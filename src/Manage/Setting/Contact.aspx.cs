@@ -41,8 +41,8 @@ namespace CYNONIA.Web.Manage.Setting
                 string ServiceTelName = LibHelper.GetRequest.GetString("ServiceTelName", LibHelper.Method.Post, "");
                 if (!string.IsNullOrEmpty(ServiceTel))
                 {
-                    string[] tel = ServiceTel.Split(',');
-                    string[] telName = ServiceTelName.Split(',');
+                    string[] tel = Request.Form.GetValues("ServiceTel");
+                    string[] telName = Request.Form.GetValues("ServiceTelName");
                     string comServ = "";
                     for (int i = 0; i < tel.Length; i++)
                     {
@@ -94,7 +94,7 @@ namespace CYNONIA.Web.Manage.Setting
                         string[] tet = tta[i].Split(',');
                         if (tet.Length < 2)
                             continue;
-                        TelStr += " <tr><td class=\"tit talc\" style=\"width: 100px;\">客服名称： </td><td><input type=\"text\" value=\"" + tet[1] + "\" name=\"ServiceTelName\" />电话：<input type=\"text\" value=\"" + tet[0] + "\" name=\"ServiceTel\" /><input type=\"button\" value=\"删除\" class=\"delService\"></td></tr>" + Environment.NewLine;
+                        TelStr += " <tr><td class=\"tit talc\" style=\"width: 100px;\">客服名称： </td><td><input type=\"text\" value=\"" + HttpUtility.HtmlEncode(tet[1]) + "\" name=\"ServiceTelName\" />电话：<input type=\"text\" value=\"" + HttpUtility.HtmlEncode(tet[0]) + "\" name=\"ServiceTel\" /><input type=\"button\" value=\"删除\" class=\"delService\"></td></tr>" + Environment.NewLine;
                     }
                 }
 

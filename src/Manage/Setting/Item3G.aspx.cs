@@ -57,8 +57,8 @@ namespace CYNONIA.Web.Manage.Setting
 
             int totalcount_Pro = bs.GetRecordCount("");//统计记录数
             int pageSize_Pro = 10;
-            int[] indexs_Pro = LibHelper.CommonLib.GetPagerIndex(totalcount_Pro, pageSize_Pro, "page");
-            Pager_Pro.InnerHtml = LibHelper.CommonLib.GetPagerString("Item3G.aspx?Action=Pro_List", totalcount_Pro, pageSize_Pro, "page", "NowPage");
+            int[] indexs_Pro = LibHelper.CommonLib.GetPagerIndex(totalcount_Pro, pageSize_Pro, "page_Pro");
+            Pager_Pro.InnerHtml = LibHelper.CommonLib.GetPagerString("Item3G.aspx?Action=Pro_List", totalcount_Pro, pageSize_Pro, "page_Pro", "NowPage");
             DataTable dt_Pro_List = bs.GetListByPage("", "[Id] Desc", indexs_Pro[0], indexs_Pro[1]).Tables[0];//前台产品表
             Pro_List = Get_List_Pro(dt_Pro_List, "l");
 
@@ -633,7 +633,7 @@ namespace CYNONIA.Web.Manage.Setting
             {
                 Returnvalue += "<tr align=\"center\">";
                 Returnvalue += "<td align=\"center\"   style=\"display:none\"  ><input type='checkbox' id='chks' name='chks' value='" + dt.Rows[i]["id"] + "' checked/></td>";
-                Returnvalue += "<td  ><input type=\"text\"   value=\"" + dt.Rows[i]["ItemName"] + "\" name=\"txt_ItemName_" + dt.Rows[i]["id"] + "\" /></td>";
+                Returnvalue += "<td  ><input type=\"text\"   value=\"" + HttpUtility.HtmlEncode(Convert.ToString(dt.Rows[i]["ItemName"])) + "\" name=\"txt_ItemName_" + dt.Rows[i]["id"] + "\" /></td>";
                 Returnvalue += "<td><input type=\"text\"  style=\"width:50px;\"  value=\"" + dt.Rows[i]["Orders"] + "\" name=\"txt_Orders_" + dt.Rows[i]["id"] + "\" /></td>";
                 Returnvalue += "<td>"
                + "<input type=\"submit\" value=\"删除\"  onclick=\"form1.action='Item3G.aspx?Action=Del&Id=" + dt.Rows[i]["id"] + "'\" /></td>";

@@ -88,8 +88,8 @@ namespace CYNONIA.Web.Manage.Setting
 
             pageSize = 10;
             recordCount = BLLShowList.GetRecordCount("");
-            int[] arr_Index_Pro = LibHelper.CommonLib.GetPagerIndex(recordCount, pageSize, "page");
-            Pager_Pro.InnerHtml = LibHelper.CommonLib.GetPagerString("NewItem.aspx?Action=Pro_List", recordCount, pageSize, "page", "NowPage");
+            int[] arr_Index_Pro = LibHelper.CommonLib.GetPagerIndex(recordCount, pageSize, "page_Pro");
+            Pager_Pro.InnerHtml = LibHelper.CommonLib.GetPagerString("NewItem.aspx?Action=Pro_List", recordCount, pageSize, "page_Pro", "NowPage");
             System.Data.DataTable dt_Pro_List = BLLShowList.GetListByPage("", "[Id] Desc", arr_Index_Pro[0], arr_Index_Pro[1]).Tables[0];
 
             Pro_List = Get_List_Pro(dt_Pro_List, "l");
@@ -479,7 +479,7 @@ namespace CYNONIA.Web.Manage.Setting
             {
                 returnstr += "<tr>";
                 returnstr += "<td align=\"center\"  style=\"display:none\" >" + "<input type='checkbox' id='chks' name='chks' value='" + dt.Rows[i]["id"] + "'  checked/>" + "</td>";
-                returnstr += "<td align=\"center\" >" + "<input type=\"text\"   value=\"" + dt.Rows[i]["ItemName"] + "\" name=\"txt_ItemName_" + dt.Rows[i]["id"] + "\" />" + "</td>";
+                returnstr += "<td align=\"center\" >" + "<input type=\"text\"   value=\"" + HttpUtility.HtmlEncode(Convert.ToString(dt.Rows[i]["ItemName"])) + "\" name=\"txt_ItemName_" + dt.Rows[i]["id"] + "\" />" + "</td>";
                 returnstr += "<td align=\"center\">" + "<input type=\"text\"  style=\"width:50px;\"  value=\"" + dt.Rows[i]["Orders"] + "\" name=\"txt_Orders_" + dt.Rows[i]["id"] + "\" />" + "</td>";
                 returnstr+="<td align=\"center\">";
                 returnstr+="<input type=\"submit\" value=\"删除\"  onclick=\"form1.action='NewItem.aspx?Action=Del&Id="+dt.Rows[i]["id"]+"'\" />";
