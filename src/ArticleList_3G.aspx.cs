@@ -19,8 +19,8 @@ namespace CYNONIA.Web
         private CYNONIA.BLL.Article barticle = new CYNONIA.BLL.Article();
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Id must be in the query string as an integer, or this line throws before any output.
-            int id = int.Parse(Request.QueryString["Id"].ToString());
+            // A missing or non-numeric Id gives 0, which finds no article.
+            int id = LibHelper.GetRequest.GetInt32("Id", Method.Get, 0);
             CYNONIA.BLL.Article barticle = new CYNONIA.BLL.Article();
             CYNONIA.Model.Article art = barticle.GetModel(id);
             th.Put("art", art);

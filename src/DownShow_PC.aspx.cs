@@ -22,6 +22,7 @@ namespace CYNONIA.Web
             id = LibHelper.GetRequest.GetInt32("id", LibHelper.Method.Get, 0);
             BLL.Down bdown = new BLL.Down();
             CYNONIA.Model.Down mdown = bdown.GetModel(id);
+            if (mdown == null) { LibHelper.CommonLib.MsgBox("找不到相关信息", "", true); }
             int pid = Convert.ToInt32(mdown.DownClassType);
             if (pid == 0)
             {
@@ -31,7 +32,7 @@ namespace CYNONIA.Web
             string menulist = LibHelper.ClassControl.GetClassMenuList(pid, "", "downloads-", ".html", "AllClass", ClassType.Down, true);
             th.Put("MenuList", menulist);
             th.Put("mDown", mdown);
-            th.Put("ClassName", new CYNONIA.BLL.CommonClass().GetModel(Convert.ToInt32(mdown.DownClassType)).ClassName);
+            th.Put("ClassName", new CYNONIA.BLL.CommonClass().GetModel(Convert.ToInt32(mdown.DownClassType))?.ClassName);
             th.Put("downType", downType);
             string path = LibHelper.ClassControl.GetClassPath(pid, "downloads-", ".html", "-&gt;", "AllClass", ClassType.Down);
             th.Put("ClassPath", path);

@@ -20,6 +20,7 @@ namespace CYNONIA.Web
       
             int id = LibHelper.GetRequest.GetInt32("Id", Method.Get, 0);
             CYNONIA.Model.ShowList showlistmodel = new CYNONIA.BLL.ShowList().GetModel(id);
+            if (showlistmodel == null) { LibHelper.CommonLib.MsgBox("找不到相关信息", "", true); }
             // The count goes up on every load, refreshes included, so the ReadCount shown already
             // includes this view.
             showlistmodel.ReadCount = showlistmodel.ReadCount + 1;

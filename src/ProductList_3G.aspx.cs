@@ -21,8 +21,8 @@ namespace CYNONIA.Web
         protected void Page_Load(object sender, EventArgs e)
         {
             bool isPro = true;
-            // Id must be present and an integer, or this line throws.
-            int id = int.Parse(Request.QueryString["Id"].ToString());
+            // A missing or non-numeric Id gives 0, and so an empty list.
+            int id = LibHelper.GetRequest.GetInt32("Id", Method.Get, 0);
             string sql = "ShowClassId=" + id;
             List<CYNONIA.Model.ShowList> proBll = new CYNONIA.BLL.ShowList().GetModelList(sql);
             // isPro is false only for a null result. An empty list still sets isPro true and is

@@ -30,6 +30,7 @@ namespace CYNONIA.Web
             CYNONIA.BLL.ShowList bll = new CYNONIA.BLL.ShowList();
 
             CYNONIA.Model.ShowList model = bll.GetModel(id);
+            if (model == null) { LibHelper.CommonLib.MsgBox("找不到相关信息", "", true); }
 
             model.ReadCount++;
 

@@ -24,7 +24,7 @@ namespace CYNONIA.Web
                 string[] arrTel = tel[i].Split(',');
                 if (arrTel.Length < 2)
                     continue;
-                temp.Add(arrTel[1], arrTel[0]);
+                temp[arrTel[1]] = arrTel[0];
             }
             th.Put("tel", temp);
             th.Display("service.html");

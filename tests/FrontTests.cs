@@ -63,6 +63,7 @@ public class FrontTests
     [Theory]
     [InlineData("/article-999999.html", "找不到相关信息")]
     [InlineData("/download-2.html", "该软件未选择分类，请先到后台选择分类")]
+    [InlineData("/download-999999.html", "找不到相关信息")]
     public void MissingRowGivesItsMessage(string path, string message)
     {
         Assert.Contains("alert(\"" + message + "\")", site.Get(site.Client(), path));
@@ -129,6 +130,9 @@ public class FrontTests
         Assert.Contains("当前位置：<a href=\"downloads-6.html\">软件下载</a>", page);
         Assert.Contains("<img src=\"/uploads/Down_FacePic/d1.jpg\"", page);
         Assert.Contains("<li>下载次数：1</li>", page);
+
+        // a download whose class is gone still shows
+        Assert.Contains("<h1>无类驱动</h1>", site.Get(site.Client(), $"/download-{NewDown("无类驱动", 999999)}.html"));
     }
 
     [Fact]
