@@ -22,8 +22,8 @@ namespace CYNONIA.Web
             CYNONIA.Model.Article MTpArticle = TpArticle_Bll.GetModel(Id);
             if (MTpArticle == null) { LibHelper.CommonLib.MsgBox("找不到相关信息", "", true); }
             int classId = (int)MTpArticle.ArticleClassId;
-            th.Put("ClassName", LibHelper.ClassControl.GetClassName((int)MTpArticle.ArticleClassId, "AllClass"));
-            string classpath = LibHelper.ClassControl.GetClassPath((int)MTpArticle.ArticleClassId, "articles-", ".html", "-&gt;", "AllClass", ClassType.Article);            
+            th.Put("ClassName", LibHelper.ClassControl.GetClassName(classId, "AllClass"));
+            string classpath = LibHelper.ClassControl.GetClassPath(classId, "articles-", ".html", "-&gt;", "AllClass", ClassType.Article);            
 
             //阅读次数+1
             MTpArticle.ReadCount = MTpArticle.ReadCount + 1;

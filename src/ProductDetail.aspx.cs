@@ -66,8 +66,7 @@ namespace CYNONIA.Web
             th.Put("pictures", pictures);
             th.Put("ShowType", showlistmodel.ShowType);
             th.Put("ReadCount", showlistmodel.ReadCount);
-            // AddTime is converted to a string and parsed back to get the date format.
-            th.Put("AddTime", DateTime.Parse(showlistmodel.AddTime.ToString()).ToString("yyyy-MM-dd"));
+            th.Put("AddTime", showlistmodel.AddTime.ToString("yyyy-MM-dd"));
             th.Put("ShowInfo", showlistmodel.ShowInfo);
             th.Display("pro_details.html");
         }

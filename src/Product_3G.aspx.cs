@@ -22,7 +22,7 @@ namespace CYNONIA.Web
             cinfobll.SetClstType("AllClass");
             // GetHashCode on the enum gives its underlying integer, so the filter compares a
             // number.
-            string workStr = "ParentId=" + ParentId + " And ClassType=" + ClassType.Product.GetHashCode(); ;
+            string workStr = "ParentId=" + ParentId + " And ClassType=" + ClassType.Product.GetHashCode();
             List<CYNONIA.Model.CommonClass> model = cinfobll.GetModelList(workStr);
             // The top-level call adds no ul wrapper, so the template must supply the outer list.
             // Nested calls wrap their items.

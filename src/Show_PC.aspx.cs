@@ -108,7 +108,7 @@ namespace CYNONIA.Web
             th.Put("PicList", PicList1);
             th.Put("ShowType", model.ShowType);
             th.Put("ReadCount", model.ReadCount);
-            th.Put("AddTime", DateTime.Parse(model.AddTime.ToString()).ToString("yyyy-MM-dd"));
+            th.Put("AddTime", model.AddTime.ToString("yyyy-MM-dd"));
             th.Put("ShowInfo", model.ShowInfo);
 
             CYNONIA.BLL.CommonClass bllclass = new CYNONIA.BLL.CommonClass();

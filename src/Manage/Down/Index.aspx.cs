@@ -126,7 +126,7 @@ namespace CYNONIA.Web.Manage.Down
                         DownVer = md.DownVer;
                         DownMust = md.DownMust;
                         DownSpace = md.DownSpace;
-                        AddTime = (DateTime)md.AddTime;
+                        AddTime = md.AddTime;
                         DownNum = (int)md.DownNum;
                         DownInfo = md.DownInfo;
                         DownUrl = md.DownUrl;

@@ -74,7 +74,7 @@ namespace CYNONIA.Web.Manage.Setting
 			int classTypeValue;
 			if(string.IsNullOrEmpty(strType) || !int.TryParse(strType, out classTypeValue)) 
 			{  
-				strType=((LibHelper.ClassType)LibHelper.ClassType.产品大类.GetHashCode()).GetHashCode().ToString() ;//默认为产品大类
+				strType=LibHelper.ClassType.产品大类.GetHashCode().ToString() ;//默认为产品大类
 			}
 
 			return strType ;
@@ -342,7 +342,7 @@ namespace CYNONIA.Web.Manage.Setting
 							uplist.Clear();
 							Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET Orders="+upOrders+" WHERE ID="+editID);
 
-							if (Convert .ToInt32(hasChild)>0)
+							if (hasChild>0)
 							{
 								Ordernum =Convert.ToInt32(upOrders);
 								List<CYNONIA.Model.CommonClass> upGroup = bll .GetModelList(" ParentStr like '%"+editParentStr+"%'");
@@ -442,7 +442,7 @@ namespace CYNONIA.Web.Manage.Setting
 						this.newOrders.Visible =false ;
 						classList.Visible=false;
 						editForm.Visible=false;
-						if (clsType==((LibHelper.ClassType)LibHelper.ClassType.商品小类.GetHashCode()).GetHashCode().ToString ())
+						if (clsType==LibHelper.ClassType.商品小类.GetHashCode().ToString ())
 						{
 							this.Label1.Visible =false ;
 							this.txt_Alias .Visible =false ;
@@ -533,7 +533,7 @@ namespace CYNONIA.Web.Manage.Setting
 
 							if(editModel .Alias !="-1") txt_Alias_edit .Text =editModel .Alias ;
 
-							if (editModel .ClassType ==((LibHelper.ClassType)LibHelper.ClassType.商品小类.GetHashCode()).GetHashCode())
+							if (editModel .ClassType ==LibHelper.ClassType.商品小类.GetHashCode())
 							{
 								this.Labeledit .Visible =false ;
 								this.txt_Alias_edit .Visible =false ;
@@ -584,7 +584,7 @@ namespace CYNONIA.Web.Manage.Setting
 								LibHelper.CommonLib.MsgBox("所属分类不能指定自己","",true);
 							}
 							
-							CYNONIA.Model.CommonClass editCurrModel=bll .GetModel(Convert.ToInt32(editId));
+							CYNONIA.Model.CommonClass editCurrModel=bll .GetModel(editId);
 							int Cid = editCurrModel.id ;
 							int Cparentid = editCurrModel .ParentID.Value  ;
 							int Cold_parentid = editCurrModel .ParentID.Value ;
@@ -607,7 +607,7 @@ namespace CYNONIA.Web.Manage.Setting
 								if (Convert.ToInt32 ( ddl_edit_cls.SelectedItem.Value ) !=0 )
 								{
 									CYNONIA.Model.CommonClass newParentModel =bll .GetModel(Convert.ToInt32(ddl_edit_cls.SelectedItem.Value ));
-									if(Convert.ToInt32(Cold_rootid)==newParentModel .RootId.GetValueOrDefault ())
+									if(Cold_rootid==newParentModel .RootId.GetValueOrDefault ())
 									{
 										LibHelper.CommonLib.MsgBox("您不能指定该分类的下属分类作为所属分类1","",true);
 									}
