@@ -25,7 +25,7 @@ namespace CYNONIA.Web
             string top = (tempId == 0 ? "Depth=0 And " : "");
 
 
-            string strCC = top + "ClassType=" + LibHelper.ClassType.ArticleList.GetHashCode() + (tempId == 0 ? "" : " And Id=" + GetRequest.GetInt32("Id", Method.Get, 0));
+            string strCC = top + "ClassType=" + LibHelper.ClassType.ArticleList.GetHashCode() + (tempId == 0 ? "" : " And Id=" + tempId);
 
             List<CYNONIA.Model.CommonClass> ccList = bcc.GetModelList(strCC);
             th.Put("lc", ccList);

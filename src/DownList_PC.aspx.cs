@@ -18,9 +18,6 @@ namespace CYNONIA.Web
            
             Down Down_Bll = new CYNONIA.BLL.Down();
             id = GetRequest.GetInt32("id", Method.Get, 0);
-          
-            CommonClass common = new CommonClass();
-            common.SetClstType("AllClass");
 
             string Myjzmenu = ClassControl.GetClassByNowIDForSec(id, "", "downloads-", ".html", "AllClass", ClassType.DownClass);
             th.Put("MenuList", Myjzmenu);

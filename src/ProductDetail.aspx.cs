@@ -34,10 +34,9 @@ namespace CYNONIA.Web
             th.Put("ShowUrl", showlistmodel.ShowUrl);
             if (!string.IsNullOrEmpty(showlistmodel.ShowUrl))//如果商品图片不为空,值添加到数组中 
             {
-                string urlstring = showlistmodel.ShowUrl;
                 // ShowUrl holds one picture per line, each written as "file|CYNONIA|link". For
                 // example, "a.jpg|CYNONIA|/x" gives "/uploads/ShowUrl/a.jpg" and "/x".
-                string[] strs = Regex.Split(urlstring, Environment.NewLine);
+                string[] strs = Regex.Split(showlistmodel.ShowUrl, Environment.NewLine);
                 PicUrl = new string[strs.Length, 2];
                 for (var i = 0; i < strs.Length; i++)
                 {

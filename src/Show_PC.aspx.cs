@@ -50,8 +50,7 @@ namespace CYNONIA.Web
 
             if (!string.IsNullOrEmpty(model.ShowUrl))
             {
-                string PicUrlArray = model.ShowUrl;
-                string[] Pics = System.Text.RegularExpressions.Regex.Split(PicUrlArray, System.Environment.NewLine);
+                string[] Pics = System.Text.RegularExpressions.Regex.Split(model.ShowUrl, System.Environment.NewLine);
                 PicUrl = new string[Pics.Length, 2];
                 for (int i = 0; i < Pics.Length; i++)
                 {

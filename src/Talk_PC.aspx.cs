@@ -110,10 +110,9 @@ namespace CYNONIA.Web
             #endregion
 
             //关于我们
-            CYNONIA.BLL.Article DalArticle = new CYNONIA.BLL.Article();
             // About Us is the first ten articles of class 1, newest first, whatever category is
             // being viewed.
-            List<CYNONIA.Model.Article> AboutUs = DalArticle.DataTableToList(DalArticle.GetListByPage("[ArticleClassId]=1", "Id Desc", 0, 10).Tables[0]);
+            List<CYNONIA.Model.Article> AboutUs = barticle.DataTableToList(barticle.GetListByPage("[ArticleClassId]=1", "Id Desc", 0, 10).Tables[0]);
             th.Put("AboutUs", AboutUs);
             th.Display("Talk_PC.html");
         }

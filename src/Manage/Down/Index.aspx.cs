@@ -37,8 +37,7 @@ namespace CYNONIA.Web.Manage.Down
             AddTime = LibHelper.GetRequest.GetDateTime("AddTime", LibHelper.Method.Post, DateTime.Now.Date);
             DownNum = LibHelper.GetRequest.GetInt32("DownNum", LibHelper.Method.Post, 0);
 
-            string tempDownInfo = LibHelper.GetRequest.GetString("ArtContent", LibHelper.Method.Post, " ");
-            DownInfo = tempDownInfo;
+            DownInfo = LibHelper.GetRequest.GetString("ArtContent", LibHelper.Method.Post, " ");
             DownUrl = LibHelper.GetRequest.GetString("DownUrl", LibHelper.Method.Post, " ");
         }
         protected CYNONIA.Model.Down BindMode(CYNONIA.Model.Down md, string action)
@@ -89,10 +88,9 @@ namespace CYNONIA.Web.Manage.Down
 
                         if (!string.IsNullOrEmpty(FacePic.FileName))
                         {
-                            CYNONIA.Model.Down mdNow = new CYNONIA.Model.Down();
                             System.Data.DataSet ds1 = bll.GetList(1, "", "Id Desc");
                             int nowMaxID = (int)ds1.Tables[0].Rows[0]["Id"];
-                            mdNow = bll.GetModel(nowMaxID);
+                            CYNONIA.Model.Down mdNow = bll.GetModel(nowMaxID);
                             string upPath = Server.MapPath("/uploads");
                             upPath += "\\Down_FacePic\\";
                             if (!System.IO.Directory.Exists(upPath))
@@ -140,14 +138,13 @@ namespace CYNONIA.Web.Manage.Down
                             CommonLib.MsgBox("您上传的文件格式不对,请上传图片", "", true);
                         if (!string.IsNullOrEmpty(FacePic.FileName))
                         {
-                            int nowMaxID=DownId;
                             string upPath = Server.MapPath("/uploads");
                             upPath += "\\Down_FacePic\\";
                             if (!System.IO.Directory.Exists(upPath))
                             {
                                 System.IO.Directory.CreateDirectory(upPath);
                             }
-                            string fileName = "p_" + nowMaxID+"_Down" + System.IO.Path.GetExtension(FacePic.FileName);
+                            string fileName = "p_" + DownId+"_Down" + System.IO.Path.GetExtension(FacePic.FileName);
                             md.FacePic = fileName;
                             FacePic.SaveAs(upPath + fileName);
                         }

@@ -47,9 +47,8 @@ namespace CYNONIA.Web.Manage.Setting
                         {
                             delId = Convert.ToInt32(Request.QueryString["id"]);
                         }
-                        int nId = delId;
                         BLL.AD bad = new BLL.AD();
-                        bad.Delete(nId);
+                        bad.Delete(delId);
                         LibHelper.CommonLib.MsgBox("删除成功", "AdManagement.aspx");
                         break;
                     }
@@ -112,16 +111,15 @@ namespace CYNONIA.Web.Manage.Setting
                         {
                             editId = Convert.ToInt32(Request.QueryString["id"]);
                         }
-                        int nId = editId;
 
-                        if (nId == 0)
+                        if (editId == 0)
                         {
                             LibHelper.CommonLib.MsgBox("参数错误");
                         }
                         else
                         {
                             BLL.AD badd = new BLL.AD();
-                            CYNONIA.Model.AD mad = badd.GetModel(nId);
+                            CYNONIA.Model.AD mad = badd.GetModel(editId);
                             if (mad == null)
                                 LibHelper.CommonLib.MsgBox("参数错误");
                             PicUrl = mad.PicUrl;
@@ -150,14 +148,13 @@ namespace CYNONIA.Web.Manage.Setting
                                     }
                                     else
                                     {
-                                        int mid = nId;
                                         string sAVEPath = Server.MapPath("/uploads");
                                         sAVEPath += "\\ShowUrl\\";
                                         if (!Directory.Exists(sAVEPath))
                                         {
                                             Directory.CreateDirectory(sAVEPath);
                                         }
-                                        string fileName = "p_" + mid + "_I" + Path.GetExtension(fLinkUrl.FileName);
+                                        string fileName = "p_" + editId + "_I" + Path.GetExtension(fLinkUrl.FileName);
                                         if (File.Exists(sAVEPath + fileName))
                                         {
                                             File.Delete(sAVEPath + fileName);

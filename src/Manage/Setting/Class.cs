@@ -497,8 +497,7 @@ namespace CYNONIA.Web.Manage.Setting
                             
 							if (delModel.ParentID>0&& delModel .ParentID !=null)
 							{
-								string childstr ="";
-								childstr=","+delID;
+								string childstr =","+delID;
 								List<CYNONIA.Model.CommonClass>  rChildList= bll .GetModelList("Id in("+delModel.ParentStr+")" );
 								for (int i=0;i<=rChildList.Count-1;i++)
 								{
@@ -739,7 +738,6 @@ namespace CYNONIA.Web.Manage.Setting
 									Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET Orders=Orders + "+Convert.ToString(updateChildCount)+" + 1 WHERE RootID="+editCurrModel.RootId +" and Orders>"+editCurrModel .Orders );
 									//更新自己的orders depth parentid ParentID ParentStr
 									Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET Depth="+editCurrModel.Depth +"+1,Orders="+editCurrModel.Orders+"+1,RootID="+editCurrModel .RootId+",ParentID="+Convert.ToInt32(ddl_edit_cls.SelectedItem.Value) +",ParentStr='"+editCurrModel .ParentStr+","+editCurrModel .id +"' WHERE ID="+Cid );
-									CYNONIA.Model.CommonClass  editSubModel = new CYNONIA.Model.CommonClass();
 									List<CYNONIA.Model.CommonClass>  editAboveSubClsList =bll .GetModelList("ParentStr like '%"+Cold_parentstr+"%'" );
 									int subIndex;
 									for (subIndex=1;subIndex<=editAboveSubClsList.Count;subIndex++)
@@ -827,7 +825,6 @@ namespace CYNONIA.Web.Manage.Setting
 									string updateStr = editCurrModel.ChildStr+","+Cold_childstr;
 									if (editCurrModel .ParentID !=0)
 									{									
-										CYNONIA.Model.CommonClass thisModel = new CYNONIA.Model.CommonClass();		
 																
 										Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET ChildStr='"+updateStr+"' WHERE ID = "+editCurrModel .id  );
 
@@ -849,12 +846,11 @@ namespace CYNONIA.Web.Manage.Setting
 									int editClsParentChilds =Convert.ToInt32(ddl_edit_cls .SelectedItem.Value );
 									//更新新父类的Child数量
 									Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET Child=Child+"+updateChildCount+" WHERE ID="+editClsParentChilds );
-									CYNONIA.Model.CommonClass catModel = new CYNONIA.Model.CommonClass();
 									//递归向上更新父类的Child数量
 									for (int i=1;i<=editCurrModel.Depth ;i++)
 									{
 										
-										catModel = bll .GetModel(editClsParentChilds );
+										CYNONIA.Model.CommonClass catModel = bll .GetModel(editClsParentChilds );
 										if (catModel.ParentID !=null)
 										{
 											editClsParentChilds=catModel .ParentID .Value ;
@@ -924,11 +920,10 @@ namespace CYNONIA.Web.Manage.Setting
 
 				this.Pager .InnerHtml =outPagerHTML  ("Class.aspx?Class="+clsType ,recordCount ,pageSize,"page","NowPage" );
 
-				DataTable dt = new DataTable(); 
 				int[] ret = LibHelper.CommonLib.GetPagerIndex(recordCount,pageSize,"page");
 				NewCurrentPage = ret[0];
 				NewPageIndex = ret[1];
-				dt =bll .GetListByPage (sqlwhere,"RootId,Orders",NewCurrentPage ,NewPageIndex ).Tables[0];
+				DataTable dt =bll .GetListByPage (sqlwhere,"RootId,Orders",NewCurrentPage ,NewPageIndex ).Tables[0];
 				for (int i=0;i<dt.Rows.Count;i++)
 				{
 					strList=strList+ "<tr>";

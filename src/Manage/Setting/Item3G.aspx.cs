@@ -104,7 +104,6 @@ namespace CYNONIA.Web.Manage.Setting
                     new CYNONIA.BLL.Item().Add(Art_Item_list);
 
                     int maxId_Art_list = new CYNONIA.BLL.Item().GetMaxId() - 1;//ID
-                    String fileurl_Art_list = "";
                     if (!string.IsNullOrEmpty(Pic_Art.FileName) && IsImageFile(Pic_Art.FileName))//图片
                     {
                         string folderPath = Server.MapPath("/uploads/ItemICO/");
@@ -116,10 +115,9 @@ namespace CYNONIA.Web.Manage.Setting
                         string fileName = "Item_" + maxId_Art_list + "_ICO" + System.IO.Path.GetExtension(Pic_Art.FileName);
 
                         Pic_Art.SaveAs(folderPath + fileName);
-                        fileurl_Art_list = fileName;
 
                         CYNONIA.Model.Item model = bi.GetModel(maxId_Art_list);
-                        model.FacePic = fileurl_Art_list;
+                        model.FacePic = fileName;
                         bi.Update(model);
                     }
 
@@ -128,7 +126,6 @@ namespace CYNONIA.Web.Manage.Setting
                 case "Art_Add_Type"://类型分类添加栏目
                     string argue_Art_Type = LibHelper.GetRequest.GetString("ckb1", Method.FORM, "0");//参数
                     int argue_i_Art_Type = int.Parse(argue_Art_Type);
-                    string style = "1";
 
 
                     CYNONIA.Model.Item Art_Item_list_Art_Type = new CYNONIA.Model.Item();
@@ -150,7 +147,7 @@ namespace CYNONIA.Web.Manage.Setting
                     Art_Item_list_Art_Type.OutLinkUrl = " ";
                     Art_Item_list_Art_Type.Remark = " ";
                     Art_Item_list_Art_Type.ShowId = 0;
-                    Art_Item_list_Art_Type.ShowStyle = int.Parse(style);
+                    Art_Item_list_Art_Type.ShowStyle = 1;
                     Art_Item_list_Art_Type.Orders = 0;
                     Art_Item_list_Art_Type.SiteType = 2;
                     new CYNONIA.BLL.Item().Add(Art_Item_list_Art_Type);
@@ -159,7 +156,6 @@ namespace CYNONIA.Web.Manage.Setting
 
 
                     int maxId_Art_Type = new CYNONIA.BLL.Item().GetMaxId() - 1;//ID
-                    String fileurl_Art_Type = "";
                     if (!string.IsNullOrEmpty(Pic_Art.FileName) && IsImageFile(Pic_Art.FileName))//图片
                     {
                         string folderPath = Server.MapPath("/uploads/ItemICO/");
@@ -171,10 +167,9 @@ namespace CYNONIA.Web.Manage.Setting
                         string fileName = "Item_" + maxId_Art_Type + "_ICO" + System.IO.Path.GetExtension(Pic_Art.FileName);
 
                         Pic_Art.SaveAs(folderPath + fileName);
-                        fileurl_Art_Type = fileName;
 
                         CYNONIA.Model.Item model = bi.GetModel(maxId_Art_Type);
-                        model.FacePic = fileurl_Art_Type;
+                        model.FacePic = fileName;
                         bi.Update(model);
                     }
 
@@ -206,7 +201,6 @@ namespace CYNONIA.Web.Manage.Setting
                     new CYNONIA.BLL.Item().Add(Art_Item_Seach);
 
                     int maxId_Art_Seach = new CYNONIA.BLL.Item().GetMaxId() - 1;//ID
-                    String fileurl_Art_Seach = "";
                     if (!string.IsNullOrEmpty(Pic_Art.FileName) && IsImageFile(Pic_Art.FileName))//图片
                     {
                         string folderPath = Server.MapPath("/uploads/ItemICO/");
@@ -218,10 +212,9 @@ namespace CYNONIA.Web.Manage.Setting
                         string fileName = "Item_" + maxId_Art_Seach + "_ICO" + System.IO.Path.GetExtension(Pic_Art.FileName);
 
                         Pic_Art.SaveAs(folderPath + fileName);
-                        fileurl_Art_Seach = fileName;
 
                         CYNONIA.Model.Item model = bi.GetModel(maxId_Art_Seach);
-                        model.FacePic = fileurl_Art_Seach;
+                        model.FacePic = fileName;
                         bi.Update(model);
                     }
 
@@ -251,7 +244,6 @@ namespace CYNONIA.Web.Manage.Setting
                     new CYNONIA.BLL.Item().Add(Url_Art_Type);
 
                     int maxId_Url_Seach = new CYNONIA.BLL.Item().GetMaxId() - 1;//ID
-                    String fileurl_Url_Seach = "";
                     if (!string.IsNullOrEmpty(Pic_URL.FileName) && IsImageFile(Pic_URL.FileName))//图片
                     {
                         string folderPath = Server.MapPath("/uploads/ItemICO/");
@@ -263,10 +255,9 @@ namespace CYNONIA.Web.Manage.Setting
                         string fileName = "Item_" + maxId_Url_Seach + "_ICO" + System.IO.Path.GetExtension(Pic_URL.FileName);
 
                         Pic_URL.SaveAs(folderPath + fileName);
-                        fileurl_Url_Seach = fileName;
 
                         CYNONIA.Model.Item model = bi.GetModel(maxId_Url_Seach);
-                        model.FacePic = fileurl_Url_Seach;
+                        model.FacePic = fileName;
                         bi.Update(model);
                     }
 
@@ -305,7 +296,6 @@ namespace CYNONIA.Web.Manage.Setting
                     new CYNONIA.BLL.Item().Add(Pro_Item_list);
 
                     int maxId_Pro_list = new CYNONIA.BLL.Item().GetMaxId() - 1;//ID
-                    String fileurl_Pro_list = "";
                     if (!string.IsNullOrEmpty(Pic_Pro.FileName) && IsImageFile(Pic_Pro.FileName))//图片
                     {
                         string folderPath = Server.MapPath("/uploads/ItemICO/");
@@ -317,10 +307,9 @@ namespace CYNONIA.Web.Manage.Setting
                         string fileName = "Item_" + maxId_Pro_list + "_ICO" + System.IO.Path.GetExtension(Pic_Pro.FileName);
 
                         Pic_Pro.SaveAs(folderPath + fileName);
-                        fileurl_Pro_list = fileName;
 
                         CYNONIA.Model.Item model = bi.GetModel(maxId_Pro_list);
-                        model.FacePic = fileurl_Pro_list;
+                        model.FacePic = fileName;
                         bi.Update(model);
                     }
 
@@ -330,7 +319,6 @@ namespace CYNONIA.Web.Manage.Setting
                 case "Pro_Add_Type"://类型分类添加栏目
                     string argue_Pro_Type = LibHelper.GetRequest.GetString("ckb1_Pro", Method.FORM, "0");//参数
                     int argue_i_Pro_Type = int.Parse(argue_Pro_Type);
-                    string style_Pro = "1";
 
 
                     CYNONIA.Model.Item Pro_Item_list_Pro_Type = new CYNONIA.Model.Item();
@@ -352,7 +340,7 @@ namespace CYNONIA.Web.Manage.Setting
                     Pro_Item_list_Pro_Type.OutLinkUrl = " ";
                     Pro_Item_list_Pro_Type.Remark = " ";
                     Pro_Item_list_Pro_Type.ShowId = 0;
-                    Pro_Item_list_Pro_Type.ShowStyle = int.Parse(style_Pro);
+                    Pro_Item_list_Pro_Type.ShowStyle = 1;
                     Pro_Item_list_Pro_Type.Orders = 0;
                     Pro_Item_list_Pro_Type.SiteType = 2;
                     new CYNONIA.BLL.Item().Add(Pro_Item_list_Pro_Type);
@@ -361,7 +349,6 @@ namespace CYNONIA.Web.Manage.Setting
 
 
                     int maxId_Pro_Type = new CYNONIA.BLL.Item().GetMaxId() - 1;//ID
-                    String fileurl_Pro_Type = "";
                     if (!string.IsNullOrEmpty(Pic_Pro.FileName) && IsImageFile(Pic_Pro.FileName))//图片
                     {
                         string folderPath = Server.MapPath("/uploads/ItemICO/");
@@ -373,10 +360,9 @@ namespace CYNONIA.Web.Manage.Setting
                         string fileName = "Item_" + maxId_Pro_Type + "_ICO" + System.IO.Path.GetExtension(Pic_Pro.FileName);
 
                         Pic_Pro.SaveAs(folderPath + fileName);
-                        fileurl_Pro_Type = fileName;
 
                         CYNONIA.Model.Item model = bi.GetModel(maxId_Pro_Type);
-                        model.FacePic = fileurl_Pro_Type;
+                        model.FacePic = fileName;
                         bi.Update(model);
                     }
 
@@ -408,7 +394,6 @@ namespace CYNONIA.Web.Manage.Setting
                     new CYNONIA.BLL.Item().Add(Pro_Item_Seach);
 
                     int maxId_Pro_Seach = new CYNONIA.BLL.Item().GetMaxId() - 1;//ID
-                    String fileurl_Pro_Seach = "";
                     if (!string.IsNullOrEmpty(Pic_Pro.FileName) && IsImageFile(Pic_Pro.FileName))//图片
                     {
                         string folderPath = Server.MapPath("/uploads/ItemICO/");
@@ -420,10 +405,9 @@ namespace CYNONIA.Web.Manage.Setting
                         string fileName = "Item_" + maxId_Pro_Seach + "_ICO" + System.IO.Path.GetExtension(Pic_Pro.FileName);
 
                         Pic_Pro.SaveAs(folderPath + fileName);
-                        fileurl_Pro_Seach = fileName;
 
                         CYNONIA.Model.Item model = bi.GetModel(maxId_Pro_Seach);
-                        model.FacePic = fileurl_Pro_Seach;
+                        model.FacePic = fileName;
                         bi.Update(model);
                     }
 
