@@ -75,15 +75,15 @@ namespace CYNONIA.Web
             //栏目广告
             string arttopAD = ""; //文章页面顶部广告
             // Only the first ad of the article-top type is shown, even if several exist.
-            List<CYNONIA.Model.AD> toparttopAD = new CYNONIA.BLL.AD().GetModelList("[AdType]=" + AdType.ArtTopAD.GetHashCode() + "");
-            if (toparttopAD.Count > 0)
+            List<CYNONIA.Model.AD> arttopADList = new CYNONIA.BLL.AD().GetModelList("[AdType]=" + AdType.ArtTopAD.GetHashCode() + "");
+            if (arttopADList.Count > 0)
             {
                 // Show type 1 builds an image link from the ad fields; any other type outputs the
                 // stored Code as raw markup.
-                if (toparttopAD[0].AdShowType == 1)
-                    arttopAD = "<a href=\"" + toparttopAD[0].LinkUrl + "\" target=\"_blank\"><img src=\"/uploads/ShowUrl/" + toparttopAD[0].PicUrl + "\" alt=\"" + toparttopAD[0].PicAlt + "\" border=\"0\" /></a>";
+                if (arttopADList[0].AdShowType == 1)
+                    arttopAD = "<a href=\"" + arttopADList[0].LinkUrl + "\" target=\"_blank\"><img src=\"/uploads/ShowUrl/" + arttopADList[0].PicUrl + "\" alt=\"" + arttopADList[0].PicAlt + "\" border=\"0\" /></a>";
                 else
-                    arttopAD = toparttopAD[0].Code;
+                    arttopAD = arttopADList[0].Code;
             }
             th.Put("ArtAD", arttopAD);
 

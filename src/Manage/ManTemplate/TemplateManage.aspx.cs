@@ -48,9 +48,9 @@ namespace CYNONIA.Web.Manage.ManTemplate
 
                   using (WebClient client = new WebClient())
                   {
-                   string[] storessfile = urldownload.Split('/', '\\');
+                   string[] storefile = urldownload.Split('/', '\\');
                    string[] iconfile = templateicourl.Split('/', '\\');
-                   string storefilepath = Server.MapPath("/Template/Download/") + storessfile[storessfile.Length - 1];
+                   string storefilepath = Server.MapPath("/Template/Download/") + storefile[storefile.Length - 1];
                    client.DownloadFile(urldownload, storefilepath);
                     string iconfilepath=Server.MapPath("/uploads/TemplateICO/")+iconfile[iconfile.Length-1];
                     client.DownloadFile(templateicourl, iconfilepath);
@@ -61,13 +61,13 @@ namespace CYNONIA.Web.Manage.ManTemplate
                    model.Is3G=false;
                     model.IsDefault = false ;
                     model.TemplateName = templatenamestr;
-                    model.TemplatePath = storessfile[storessfile.Length - 1].Replace(".rar", "");
+                    model.TemplatePath = storefile[storefile.Length - 1].Replace(".rar", "");
                     model.LogoSize = logsizestr;
                     bt.Add(model);
 
                     try
                     {
-                        System.IO.File.Delete(Server.MapPath("/Template/Download/" + storessfile[storessfile.Length - 1]));
+                        System.IO.File.Delete(Server.MapPath("/Template/Download/" + storefile[storefile.Length - 1]));
                     }
                     catch { }
                     LibHelper.CommonLib.MsgBox("安装成功", "TemplateManage.aspx", true);
@@ -78,9 +78,9 @@ namespace CYNONIA.Web.Manage.ManTemplate
                     div_show.Visible = false;
                     ui_TempSelect.Visible = true;
 
-                   CYNONIA.Model.Setting SettingModel22=new CYNONIA.BLL.Setting().GetModel(1);
+                   CYNONIA.Model.Setting SettingModel=new CYNONIA.BLL.Setting().GetModel(1);
                  string host=Request.Url.Host;
-                   ui_TempSelect.InnerHtml =LibHelper.CommonLib.GetHTMLByGet("http://www.theme-market.example/User/TemplateAPI.aspx?&Page=" + Request.QueryString["Page"] + "&TempModel=PC&Domain=" + host + "&UserName=" + SettingModel22.CYNONIA_UserName + "&m=" + LibHelper.CommonLib.md5(SettingModel22.CYNONIA_UserName + host + SettingModel22.CYNONIA_PassWord + SettingModel22.CYNONIA_SN, 32),"utf-8");
+                   ui_TempSelect.InnerHtml =LibHelper.CommonLib.GetHTMLByGet("http://www.theme-market.example/User/TemplateAPI.aspx?&Page=" + Request.QueryString["Page"] + "&TempModel=PC&Domain=" + host + "&UserName=" + SettingModel.CYNONIA_UserName + "&m=" + LibHelper.CommonLib.md5(SettingModel.CYNONIA_UserName + host + SettingModel.CYNONIA_PassWord + SettingModel.CYNONIA_SN, 32),"utf-8");
                     break;
                 case "Del":
                     CYNONIA.Model.Template model_T2 = bt.GetModel(ID);

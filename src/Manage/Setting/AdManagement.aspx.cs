@@ -86,16 +86,16 @@ namespace CYNONIA.Web.Manage.Setting
                                 {
                                     int mid = new BLL.AD().GetMaxId() - 1;
                                     CYNONIA.Model.AD mad2 = new BLL.AD().GetModel(mid);
-                                    string sAVEPath = Server.MapPath("/uploads");
-                                    sAVEPath += "\\ShowUrl\\";
-                                    if (!Directory.Exists(sAVEPath))
+                                    string savePath = Server.MapPath("/uploads");
+                                    savePath += "\\ShowUrl\\";
+                                    if (!Directory.Exists(savePath))
                                     {
-                                        Directory.CreateDirectory(sAVEPath);
+                                        Directory.CreateDirectory(savePath);
                                     }
                                     string fileName = "p_" + mid + "_I" + Path.GetExtension(fLinkUrl.FileName);
                                     mad2.PicUrl = fileName;
                                     new BLL.AD().Update(mad2);
-                                    fLinkUrl.SaveAs(sAVEPath + fileName);
+                                    fLinkUrl.SaveAs(savePath + fileName);
                                 }
                             }
                             LibHelper.CommonLib.MsgBox("添加成功", "AdManagement.aspx");
@@ -148,19 +148,19 @@ namespace CYNONIA.Web.Manage.Setting
                                     }
                                     else
                                     {
-                                        string sAVEPath = Server.MapPath("/uploads");
-                                        sAVEPath += "\\ShowUrl\\";
-                                        if (!Directory.Exists(sAVEPath))
+                                        string savePath = Server.MapPath("/uploads");
+                                        savePath += "\\ShowUrl\\";
+                                        if (!Directory.Exists(savePath))
                                         {
-                                            Directory.CreateDirectory(sAVEPath);
+                                            Directory.CreateDirectory(savePath);
                                         }
                                         string fileName = "p_" + editId + "_I" + Path.GetExtension(fLinkUrl.FileName);
-                                        if (File.Exists(sAVEPath + fileName))
+                                        if (File.Exists(savePath + fileName))
                                         {
-                                            File.Delete(sAVEPath + fileName);
+                                            File.Delete(savePath + fileName);
                                         }
                                         mad.PicUrl = fileName;
-                                        fLinkUrl.SaveAs(sAVEPath + fileName);
+                                        fLinkUrl.SaveAs(savePath + fileName);
                                     }
                                 }
 
@@ -192,22 +192,22 @@ namespace CYNONIA.Web.Manage.Setting
             int PageSize = 10;
             int[] pagerIndex = LibHelper.CommonLib.GetPagerIndex(RecordCount, PageSize, "page");
             Pager.InnerHtml = LibHelper.CommonLib.GetPagerString("AdManagement.aspx", RecordCount, PageSize, "page", "NowPage");
-            DataTable dtabel = badd.GetListByPage("", "[Id] Desc", pagerIndex[0], pagerIndex[1]).Tables[0];
-            for (int i = 0; i < dtabel.Rows.Count; i++)
+            DataTable dtable = badd.GetListByPage("", "[Id] Desc", pagerIndex[0], pagerIndex[1]).Tables[0];
+            for (int i = 0; i < dtable.Rows.Count; i++)
             {
                 s += "<tr align=\"center\">";
-                s = s + "<td>" + dtabel.Rows[i]["id"] + "</td>";
-                if (dtabel.Rows[i]["AdType"].ToString() == LibHelper.AdType.Img.GetHashCode().ToString())
+                s = s + "<td>" + dtable.Rows[i]["id"] + "</td>";
+                if (dtable.Rows[i]["AdType"].ToString() == LibHelper.AdType.Img.GetHashCode().ToString())
                 {
-                    s = s + "<td><img width=\"280\" height=\"100\" src=\"/uploads/ShowUrl/" + dtabel.Rows[i]["PicUrl"] + "\"></td>";
+                    s = s + "<td><img width=\"280\" height=\"100\" src=\"/uploads/ShowUrl/" + dtable.Rows[i]["PicUrl"] + "\"></td>";
 
                 }
                 else
                 {
-                    s = s + "<td><img width=\"100\" height=\"100\" src=\"/uploads/ShowUrl/" + dtabel.Rows[i]["PicUrl"] + "\"></td>";
+                    s = s + "<td><img width=\"100\" height=\"100\" src=\"/uploads/ShowUrl/" + dtable.Rows[i]["PicUrl"] + "\"></td>";
                 }
-                s = s + "<td>" + Enum.Parse(typeof(LibHelper.AdType), dtabel.Rows[i]["AdType"].ToString()).ToString() + "</td>";
-                s = s + "<td><a href=\"?Action=Edit&Id=" + dtabel.Rows[i]["id"] + "\">修改</a> <a href=\"?Action=Del&Id=" + dtabel.Rows[i]["id"] + "\">删除</a></td>";
+                s = s + "<td>" + Enum.Parse(typeof(LibHelper.AdType), dtable.Rows[i]["AdType"].ToString()).ToString() + "</td>";
+                s = s + "<td><a href=\"?Action=Edit&Id=" + dtable.Rows[i]["id"] + "\">修改</a> <a href=\"?Action=Del&Id=" + dtable.Rows[i]["id"] + "\">删除</a></td>";
                 s += "</tr>";
             }
             return s;

@@ -59,22 +59,22 @@ namespace CYNONIA.Web.Manage.Setting
 
                 if (!string.IsNullOrEmpty(SiteLogo.FileName))
                 {
-                    string sAVEFileType = SiteLogo.PostedFile.ContentType;
-                    if (sAVEFileType.ToLower().IndexOf("image/") < 0 || !IsImageFileName(SiteLogo.FileName))
+                    string saveFileType = SiteLogo.PostedFile.ContentType;
+                    if (saveFileType.ToLower().IndexOf("image/") < 0 || !IsImageFileName(SiteLogo.FileName))
                     {
                         LibHelper.CommonLib.MsgBox("您上传的文件格式不对,请上传图片");
                     }
                     else
                     {
-                        string sAVEPath = Server.MapPath("/uploads");
-                        sAVEPath += "\\";
-                        if (!Directory.Exists(sAVEPath))
+                        string savePath = Server.MapPath("/uploads");
+                        savePath += "\\";
+                        if (!Directory.Exists(savePath))
                         {
-                            Directory.CreateDirectory(sAVEPath);
+                            Directory.CreateDirectory(savePath);
                         }
                         string mLogo = "3G_Logo" + Path.GetExtension(SiteLogo.FileName);
                         mc.Logo = mLogo;
-                        SiteLogo.SaveAs(sAVEPath + mLogo);
+                        SiteLogo.SaveAs(savePath + mLogo);
                     }
                     
                 }

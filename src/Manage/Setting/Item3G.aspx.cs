@@ -453,11 +453,11 @@ namespace CYNONIA.Web.Manage.Setting
                     }
                     break;
                 case "Del":
-                    int weiliao_Id = LibHelper.GetRequest.GetInt32("Id", Method.GET, 0);
+                    int del_Id = LibHelper.GetRequest.GetInt32("Id", Method.GET, 0);
 
-                    if (weiliao_Id != 0)
+                    if (del_Id != 0)
                     {
-                        bi.Delete(weiliao_Id);
+                        bi.Delete(del_Id);
 
                         LibHelper.CommonLib.MsgBox("删除成功", "Item3G.aspx", true);
                     }
