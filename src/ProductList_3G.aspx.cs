@@ -24,16 +24,16 @@ namespace CYNONIA.Web
             // A missing or non-numeric Id gives 0, and so an empty list.
             int id = LibHelper.GetRequest.GetInt32("Id", Method.Get, 0);
             string sql = "ShowClassId=" + id;
-            List<CYNONIA.Model.ShowList> proBll = new CYNONIA.BLL.ShowList().GetModelList(sql);
+            List<CYNONIA.Model.ShowList> proList = new CYNONIA.BLL.ShowList().GetModelList(sql);
             // isPro is false only for a null result. An empty list still sets isPro true and is
             // passed on.
-            if (proBll == null)
+            if (proList == null)
             {
                 isPro = false;
             }
             else
             {
-                th.Put("proList", proBll);
+                th.Put("proList", proList);
             }
             th.Put("isPro", isPro);
             th.Display("p_details.html");

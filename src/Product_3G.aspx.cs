@@ -23,11 +23,11 @@ namespace CYNONIA.Web
             // GetHashCode on the enum gives its underlying integer, so the filter compares a
             // number.
             string workStr = "ParentId=" + ParentId + " And ClassType=" + ClassType.Product.GetHashCode();
-            List<CYNONIA.Model.CommonClass> model = cinfobll.GetModelList(workStr);
+            List<CYNONIA.Model.CommonClass> classList = cinfobll.GetModelList(workStr);
             // The top-level call adds no ul wrapper, so the template must supply the outer list.
             // Nested calls wrap their items.
             string htmlstr = ParentId == 0 ? "" : "<ul>";
-            foreach (CYNONIA.Model.CommonClass listitem in model)
+            foreach (CYNONIA.Model.CommonClass listitem in classList)
             {
                 htmlstr += "<li><a href=/ProductList_3G.aspx?Id=" + listitem.id.ToString() + ">" + HttpUtility.HtmlEncode(listitem.ClassName.ToString()) + "</a>";
                 // The count here does not filter by ClassType. Recursion depth follows the depth

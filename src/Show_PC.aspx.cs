@@ -80,15 +80,15 @@ namespace CYNONIA.Web
 
             //广告图
             string PicList1 = "";
-            int Long = PicUrl == null ? 0 : PicUrl.GetLength(0);
-            if (Long > 0)
+            int picCount = PicUrl == null ? 0 : PicUrl.GetLength(0);
+            if (picCount > 0)
             {
                 LibHelper.FlashAD flashAD = new FlashAD();
                 flashAD.Height = 400;
                 flashAD.Width = 400;
 
                 string PicArr = "";
-                for (int i = 0; i < Long; i++)
+                for (int i = 0; i < picCount; i++)
                 {
                     string pic = PicUrl[i, 0];
                     CYNONIA.BLL.ShortURL bllshorturl = new CYNONIA.BLL.ShortURL();

@@ -18,15 +18,15 @@ namespace CYNONIA.Web
         {
             CYNONIA.Model.Contact m = new BLL.Contact().GetModel(1);
             string[] tel = m.ServiceTel.Split('#');
-            Dictionary<string, string> temp = new Dictionary<string, string>();
+            Dictionary<string, string> telList = new Dictionary<string, string>();
             for (int i = 0; i < tel.Length; i++)
             {
                 string[] arrTel = tel[i].Split(',');
                 if (arrTel.Length < 2)
                     continue;
-                temp[arrTel[1]] = arrTel[0];
+                telList[arrTel[1]] = arrTel[0];
             }
-            th.Put("tel", temp);
+            th.Put("tel", telList);
             th.Display("service.html");
         }
     }

@@ -15,14 +15,14 @@ namespace CYNONIA.Web
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string leaderId =Request.Form["Contact"];
+            string contact =Request.Form["Contact"];
             string username = Request.Form["username"];
             string content = Request.Form["txtMsg"];
 
             th.Put("message", "");
             if (!String.IsNullOrEmpty(username))
             {
-                CYNONIA.Model.Messages m = new CYNONIA.Model.Messages(username, leaderId,  content, "none");
+                CYNONIA.Model.Messages m = new CYNONIA.Model.Messages(username, contact,  content, "none");
 
                 bool flag = new CYNONIA.BLL.Messages().Add(m);
                 if (flag)

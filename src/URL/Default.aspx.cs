@@ -29,8 +29,8 @@ namespace CYNONIA.Web.URL
             {
                 CYNONIA.BLL.ShortURL shortUrlBll = new CYNONIA.BLL.ShortURL();
                 // Single quotes are doubled so the code stays inside the SQL string literal.
-                List<CYNONIA.Model.ShortURL> shortUrlModel = shortUrlBll.GetModelList("[ShortUrl]='" + urlA.Replace("'", "''") + "' ");//查询数据库
-                if (shortUrlModel.Count <= 0)
+                List<CYNONIA.Model.ShortURL> shortUrlList = shortUrlBll.GetModelList("[ShortUrl]='" + urlA.Replace("'", "''") + "' ");//查询数据库
+                if (shortUrlList.Count <= 0)
                 {
                     Response.Write("参数地址错误");
                     Response.End();
@@ -38,7 +38,7 @@ namespace CYNONIA.Web.URL
                 else
                 {
                     // If several rows share the short code, only the first one is used.
-                    Response.Redirect(shortUrlModel[0].RelUrl);
+                    Response.Redirect(shortUrlList[0].RelUrl);
                     Response.End();
                 }
             }

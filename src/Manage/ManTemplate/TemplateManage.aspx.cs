@@ -83,32 +83,32 @@ namespace CYNONIA.Web.Manage.ManTemplate
                    ui_TempSelect.InnerHtml =LibHelper.CommonLib.GetHTMLByGet("http://www.theme-market.example/User/TemplateAPI.aspx?&Page=" + Request.QueryString["Page"] + "&TempModel=PC&Domain=" + host + "&UserName=" + SettingModel.CYNONIA_UserName + "&m=" + LibHelper.CommonLib.md5(SettingModel.CYNONIA_UserName + host + SettingModel.CYNONIA_PassWord + SettingModel.CYNONIA_SN, 32),"utf-8");
                     break;
                 case "Del":
-                    CYNONIA.Model.Template model_T2 = bt.GetModel(ID);
+                    CYNONIA.Model.Template model_Del = bt.GetModel(ID);
                     try
                     {
-                        System.IO.Directory.Delete(Server.MapPath("/Template/" + model_T2.TemplatePath), true);
-                        System.IO.File.Delete(Server.MapPath("/uploads/TemplateICO/" + model_T2.ICO));
+                        System.IO.Directory.Delete(Server.MapPath("/Template/" + model_Del.TemplatePath), true);
+                        System.IO.File.Delete(Server.MapPath("/uploads/TemplateICO/" + model_Del.ICO));
                     }
                     catch { }
                     bt.Delete(ID);
                     LibHelper.CommonLib.MsgBox("删除成功", "TemplateManage.aspx", true);
                     break;
                 case "EditDef":
-                    System.Data.DataSet d_T2 = bt.GetList(" [IsDefault]=true and Is3G=false ");
-                    if (d_T2.Tables[0].Rows.Count == 1)
+                    System.Data.DataSet ds_Def = bt.GetList(" [IsDefault]=true and Is3G=false ");
+                    if (ds_Def.Tables[0].Rows.Count == 1)
                     {
-                        int id_OLD = (int)d_T2.Tables[0].Rows[0]["Id"];
-                        CYNONIA.Model.Template model_old = bt.GetModel(id_OLD);
+                        int id_old = (int)ds_Def.Tables[0].Rows[0]["Id"];
+                        CYNONIA.Model.Template model_old = bt.GetModel(id_old);
                         if (string.IsNullOrEmpty(model_old.ICO))
                             model_old.ICO = "/uploads/TemplateICO/index.jpg";
                         model_old.IsDefault = false;
                         bt.Update(model_old);
                     }
-                    CYNONIA.Model.Template model_T3 = bt.GetModel(ID);
-                    model_T3.IsDefault = true;
-                    if (string.IsNullOrEmpty(model_T3.ICO))
-                        model_T3.ICO = "/uploads/TemplateICO/index.jpg";
-                    bt.Update(model_T3);
+                    CYNONIA.Model.Template model_Def = bt.GetModel(ID);
+                    model_Def.IsDefault = true;
+                    if (string.IsNullOrEmpty(model_Def.ICO))
+                        model_Def.ICO = "/uploads/TemplateICO/index.jpg";
+                    bt.Update(model_Def);
                     LibHelper.CommonLib.MsgBox("设置成功", "TemplateManage.aspx", true);
                     break;
                 default:

@@ -223,7 +223,7 @@ namespace CYNONIA.Web.Manage.Setting
 		/// <param name="ctName"></param>
 		/// <param name="dePath"></param>
 		/// <returns></returns>
-		protected string checkCityName(string ctName,int dePath)
+		protected string checkClassName(string ctName,int dePath)
 		{
 			string str="";
 			if (dePath==0) 
@@ -418,12 +418,12 @@ namespace CYNONIA.Web.Manage.Setting
 							if (hasChild>0)
 							{
 								Ordernum =Convert.ToInt32(doOrders);
-								List<CYNONIA.Model.CommonClass>    chartlist = bll .GetModelList("ParentStr like '%"+editParentStr+"%'");
+								List<CYNONIA.Model.CommonClass>    downGroup = bll .GetModelList("ParentStr like '%"+editParentStr+"%'");
 									
-								for (int i=0;i<=chartlist.Count-1;i++)
+								for (int i=0;i<=downGroup.Count-1;i++)
 								{
 									Ordernum ++;
-									Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET Orders="+Ordernum+" WHERE ID="+chartlist[i].id);
+									Maticsoft.DBUtility.DbHelperOleDb.ExecuteSql("UPDATE [CYNONIA_"+strType +"] SET Orders="+Ordernum+" WHERE ID="+downGroup[i].id);
 								}
 							}
 
@@ -929,7 +929,7 @@ namespace CYNONIA.Web.Manage.Setting
 					strList=strList+ "<tr>";
 					strList = strList + "<td>" + dt.Rows[i]["id"] + "</td>";
 					strList = strList + "<td>" + checkFirstOrder(Convert.ToInt32(dt.Rows[i]["id"]),Convert.ToInt32(dt.Rows[i]["parentid"]),Convert.ToInt32(dt.Rows[i]["rootid"]))  + "</td>";
-					strList = strList + "<td>" + checkCityName( Convert.ToString(dt.Rows[i]["className"]),Convert.ToInt32(dt.Rows[i]["Depth"])) + "</td>";
+					strList = strList + "<td>" + checkClassName( Convert.ToString(dt.Rows[i]["className"]),Convert.ToInt32(dt.Rows[i]["Depth"])) + "</td>";
 					strList =strList +"<td> ";
 					strList = strList + "<a href=\"Class.aspx?Action=edit&Class="+dt.Rows[i]["ClassType"]+"&Id="+dt.Rows[i]["id"]+"\">修改</a> ";
 					if (! Convert.ToBoolean (dt.Rows[i]["IsSys"]))

@@ -88,13 +88,13 @@ namespace CYNONIA.Web.Manage.Setting
             {
                 if (!string.IsNullOrEmpty(mc.ServiceTel))
                 {
-                    string[] tta = mc.ServiceTel.Split('#');
-                    for (int i = 0; i < tta.Length; i++)
+                    string[] tels = mc.ServiceTel.Split('#');
+                    for (int i = 0; i < tels.Length; i++)
                     {
-                        string[] tet = tta[i].Split(',');
-                        if (tet.Length < 2)
+                        string[] tel = tels[i].Split(',');
+                        if (tel.Length < 2)
                             continue;
-                        TelStr += " <tr><td class=\"tit talc\" style=\"width: 100px;\">客服名称： </td><td><input type=\"text\" value=\"" + HttpUtility.HtmlEncode(tet[1]) + "\" name=\"ServiceTelName\" />电话：<input type=\"text\" value=\"" + HttpUtility.HtmlEncode(tet[0]) + "\" name=\"ServiceTel\" /><input type=\"button\" value=\"删除\" class=\"delService\"></td></tr>" + Environment.NewLine;
+                        TelStr += " <tr><td class=\"tit talc\" style=\"width: 100px;\">客服名称： </td><td><input type=\"text\" value=\"" + HttpUtility.HtmlEncode(tel[1]) + "\" name=\"ServiceTelName\" />电话：<input type=\"text\" value=\"" + HttpUtility.HtmlEncode(tel[0]) + "\" name=\"ServiceTel\" /><input type=\"button\" value=\"删除\" class=\"delService\"></td></tr>" + Environment.NewLine;
                     }
                 }
 
